@@ -1,0 +1,356 @@
+using System.Collections.Generic;
+using UnityEngine;
+/// <summary>
+/// Results screen. Adds this run's coins to the stored total, submits that total to the
+/// leaderboard, animates six tallies, then shows the grade.
+/// </summary>
+public class SocreUI : MonoBehaviour
+{   const string LEADERBOARD_ID = "YOUR_LEADERBOARD_ID";
+    private int width, heigh;
+    public GUISkin skin;
+    public Texture2D Background;
+    private Rect rcbg;
+
+    public Texture2D coin;
+    public Texture2D normal;
+    public Texture2D urgent;
+    public Texture2D failNormal;
+    public Texture2D failUrgent;
+    public Texture2D chen;
+    public Texture2D timeCount;
+
+    public AudioSource scoreSound;
+
+    private ScoreAnimation coinAnim;
+    private ScoreAnimation normalLetterAnim;
+    private ScoreAnimation failNormalLetterAnim;
+    private ScoreAnimation urgentLetterAnim;
+    private ScoreAnimation FailUrgentLetterAnim;
+    private ScoreAnimation TimeBlankAnim;
+
+    public Texture2D[] level;
+    private bool showLevel;
+    private Rect rcLevel;
+
+    private GUIStyle back;
+    private Rect rcBack;
+    private int score;
+
+    int _hideAdd;
+
+    private string InterstitialUnityId = "YOUR_INTERSTITIAL_UNIT_ID";
+
+    private string BannersUnityId = "YOUR_BANNER_UNIT_ID";
+
+    /// <summary>
+    /// An icon drops from the top edge to its row while a marker slides in from the right. Once
+    /// both arrive, the count climbs to its target.
+    /// </summary>
+    private class ScoreAnimation
+    {
+
+
+
+
+
+        private Texture2D Icon;
+        private Texture2D Chen;
+
+
+        private Rect rcIcon;
+        private Rect rcChen;
+        private bool isIcon;
+        private bool isChen;
+        private Vector2 EPosIcon;
+        private Vector2 EPosChen;
+        private float speedIcon;
+        private float speedChen;
+
+        private float score;
+        private float startScore;
+        private Rect rcScore;
+        private bool finish;
+
+        public ScoreAnimation(Texture2D icon, Texture2D chen, int tempScore, Rect rcscore, Rect rcicon, Rect rcchen, Vector2 eposIcon, Vector2 eposChen)
+        {
+            this.Icon = icon;
+            Chen = chen;
+            score = tempScore;
+            startScore = 0;
+            rcScore = rcscore;
+            this.rcIcon = rcicon;
+            this.rcChen = rcchen;
+            EPosChen = eposChen;
+            EPosIcon = eposIcon;
+            // Speeds are half the distance, so each move takes 2 seconds. For example, an icon
+            // going from y 0 to 0.15h moves 0.075h per second.
+            speedIcon = EPosIcon.y - rcIcon.y;
+            speedIcon /= 2;
+            // Negative, because the marker starts at x = width and moves left. That is why the
+            // stop test checks for falling below the target.
+            speedChen = EPosChen.x - rcChen.x;
+            speedChen /= 2;
+
+            isIcon = true;
+            isChen = true;
+            finish = false;
+        }
+
+        public void DrawGui()
+        {
+            GUI.DrawTexture(rcIcon, Icon);
+            GUI.DrawTexture(rcChen, Chen);
+            if (isIcon)
+            {
+                rcIcon.y += speedIcon * Time.deltaTime;
+                // Overshoot snaps to the target so the resting place is exact whatever the frame
+                // time.
+                if (rcIcon.y > EPosIcon.y)
+                {
+                    rcIcon.y = EPosIcon.y;
+                    isIcon = false;
+                }
+            }
+            if (isChen)
+            {
+                rcChen.x += speedChen * Time.deltaTime;
+                if (rcChen.x < EPosChen.x)
+                {
+                    rcChen.x = EPosChen.x;
+                    isChen = false;
+                }
+            }
+            // Counts up by one per OnGUI call, not per second. A target of 0 or less finishes on
+            // the first step and shows the target itself.
+            if (!isIcon && !isChen)
+            {
+                startScore++;
+                if (startScore >= score)
+                {
+                    startScore = score;
+                    finish = true;
+                }
+                GUI.Label(rcScore, startScore.ToString());
+            }
+
+
+        }
+
+        public bool getFinishi()
+        {
+            return finish;
+        }
+    }
+
+    void Awake()
+    {
+        CheckHideAdd();
+
+        // Prepare AndroidAdMob API
+        if (SA_Singleton<AndroidAdMobController>.instance.IsInited)
+        {
+            if (!SA_Singleton<AndroidAdMobController>.instance.InterstisialUnitId.Equals(InterstitialUnityId))
+            {
+                SA_Singleton<AndroidAdMobController>.instance.SetInterstisialsUnitID(InterstitialUnityId);
+            }
+
+        }
+        else
+        {
+            SA_Singleton<AndroidAdMobController>.instance.Init(InterstitialUnityId);
+        }
+
+
+        // Prepare AndroidAdMob API 
+
+
+        if (SA_Singleton<AndroidAdMobController>.instance.IsInited)
+        {
+            if (!SA_Singleton<AndroidAdMobController>.instance.BannersUunitId.Equals(BannersUnityId))
+            {
+                SA_Singleton<AndroidAdMobController>.instance.SetBannersUnitID(BannersUnityId);
+            }
+        }
+        else
+        {
+            SA_Singleton<AndroidAdMobController>.instance.Init(BannersUnityId);
+        }
+    }
+    public void ShowBanner()
+    {
+        SA_Singleton<AndroidAdMobController>.instance.StartInterstitialAd();
+    }
+    public string sceneBannerId
+    {
+        get
+        {
+
+            return Application.loadedLevelName + "_" + gameObject.name;
+        }
+    }
+
+    public GADBannerSize size = GADBannerSize.SMART_BANNER;
+    public TextAnchor anchor = TextAnchor.LowerCenter;
+    static Dictionary<string, GoogleMobileAdBanner> _registerdBanners = null;
+    public void ShowBannerSmall()
+    {
+
+        GoogleMobileAdBanner banner;
+
+        if (registerdBanners.ContainsKey(sceneBannerId))
+        {
+            banner = registerdBanners[sceneBannerId];
+
+        }
+        else {
+            banner = SA_Singleton<AndroidAdMobController>.instance.CreateAdBanner(anchor, size);
+            registerdBanners.Add(sceneBannerId, banner);
+        }
+
+
+        if (banner.IsLoaded && !banner.IsOnScreen)
+        {
+            banner.Show();
+        }
+
+
+    }
+
+    public void HideBannerSmall()
+    {
+
+        if (registerdBanners.ContainsKey(sceneBannerId))
+        {
+            GoogleMobileAdBanner banner = registerdBanners[sceneBannerId];
+
+            if (banner.IsLoaded)
+            {
+                if (banner.IsOnScreen)
+                {
+                    banner.Hide();
+                }
+            }
+            else {
+                banner.ShowOnLoad = false;
+            }
+
+        }
+
+    }
+
+    public static Dictionary<string, GoogleMobileAdBanner> registerdBanners
+    {
+        get
+        {
+            if (_registerdBanners == null)
+            {
+                _registerdBanners = new Dictionary<string, GoogleMobileAdBanner>();
+            }
+
+            return _registerdBanners;
+        }
+    }
+
+    void CheckHideAdd()
+    {
+        _hideAdd = PlayerPrefs.GetInt("CheckHideAdd");
+        print("HideAdd = " + _hideAdd);
+    }
+    void Start()
+    {
+        if (_hideAdd == 0)
+        {
+            ShowBanner();
+            ShowBannerSmall();
+        }
+        
+        print("Chet");
+        width = Screen.width;
+        heigh = Screen.height;
+        // The tally labels use this size through the skin set in OnGUI.
+        skin.label.fontSize = (int)(width * 0.1f);
+        rcbg = new Rect(0, 0, width, heigh);
+
+
+        // Each time this scene starts, Score.coinNum is added to the stored total. The summed
+        // total, not this run's coins, goes to the leaderboard.
+        PlayerPrefs.SetInt("Score", PlayerPrefs.GetInt("Score", 0) + Score.coinNum);
+        score = PlayerPrefs.GetInt("Score", 0);
+        print("Score " + score);
+        SA_Singleton<GooglePlayManager>.instance.submitScoreById(LEADERBOARD_ID, score);
+        // Arguments are target, label rect, icon start on the top edge, marker start at the right
+        // edge, icon end, and marker end.
+        coinAnim = new ScoreAnimation(coin, chen, Score.coinNum, new Rect(width * 0.37f, heigh * 0.15f, width * 0.3f, width * 0.1f), new Rect(width * 0.17f, 0, width * 0.1f, width * 0.1f),
+                                        new Rect(width, heigh * 0.17f, width * 0.05f, width * 0.05f), new Vector2(width * 0.17f, heigh * 0.15f), new Vector2(width * 0.3f, heigh * 0.15f));
+        normalLetterAnim = new ScoreAnimation(normal, chen, Score.finishNormalNum, new Rect(width * 0.37f, heigh * 0.3f, width * 0.2f, width * 0.1f), new Rect(width * 0.12f, 0, width * 0.15f, width * 0.1f),
+                                        new Rect(width, heigh * 0.32f, width * 0.05f, width * 0.05f), new Vector2(width * 0.12f, heigh * 0.3f), new Vector2(width * 0.3f, heigh * 0.3f));
+        // Failed counts are totals minus finished ones.
+        failNormalLetterAnim = new ScoreAnimation(failNormal, chen, Score.normalNum - Score.finishNormalNum, new Rect(width * 0.75f, heigh * 0.3f, width * 0.2f, width * 0.1f), new Rect(width * 0.5f, 0, width * 0.15f, width * 0.1f),
+                                        new Rect(width, heigh * 0.32f, width * 0.05f, width * 0.05f), new Vector2(width * 0.5f, heigh * 0.3f), new Vector2(width * 0.68f, heigh * 0.3f));
+        urgentLetterAnim = new ScoreAnimation(urgent, chen, Score.finishUrgentNum, new Rect(width * 0.37f, heigh * 0.45f, width * 0.2f, width * 0.1f), new Rect(width * 0.12f, 0, width * 0.15f, width * 0.1f),
+                                        new Rect(width, heigh * 0.47f, width * 0.05f, width * 0.05f), new Vector2(width * 0.12f, heigh * 0.45f), new Vector2(width * 0.3f, heigh * 0.45f));
+        FailUrgentLetterAnim = new ScoreAnimation(failUrgent, chen, Score.urgentNum - Score.finishUrgentNum, new Rect(width * 0.75f, heigh * 0.45f, width * 0.2f, width * 0.1f), new Rect(width * 0.5f, 0, width * 0.15f, width * 0.1f),
+                                        new Rect(width, heigh * 0.47f, width * 0.05f, width * 0.05f), new Vector2(width * 0.5f, heigh * 0.45f), new Vector2(width * 0.68f, heigh * 0.45f));
+
+        // timeCount is truncated to an int for the tally.
+        TimeBlankAnim = new ScoreAnimation(timeCount, chen, (int)Score.timeCount, new Rect(width * 0.6f, heigh * 0.6f, width * 0.4f, width * 0.1f), new Rect(width * 0.15f, 0, width * 0.32f, width * 0.08f),
+                                       new Rect(width, heigh * 0.62f, width * 0.05f, width * 0.05f), new Vector2(width * 0.15f, heigh * 0.61f), new Vector2(width * 0.51f, heigh * 0.62f));
+
+
+        showLevel = false;
+        rcLevel = new Rect(width*0.55f, heigh*0.7f, width*0.3f, width*0.3f);
+
+
+        rcBack = new Rect(width*0.1f, heigh*0.8f, width*0.15f, width*0.15f);
+        back = skin.GetStyle("QuitButton");
+        
+
+    }
+
+
+
+    void OnGUI()
+    {
+        GUI.skin = skin; 
+        GUI.DrawTexture(rcbg, Background);
+
+        coinAnim.DrawGui();
+        normalLetterAnim.DrawGui();
+        failNormalLetterAnim.DrawGui();
+        urgentLetterAnim.DrawGui();
+        FailUrgentLetterAnim.DrawGui();
+        TimeBlankAnim.DrawGui();
+
+        // The showLevel guard makes the sound play only once.
+        if(!showLevel && coinAnim.getFinishi() && normalLetterAnim.getFinishi() && failNormalLetterAnim.getFinishi() && urgentLetterAnim.getFinishi()
+            && FailUrgentLetterAnim.getFinishi() && TimeBlankAnim.getFinishi())
+        {
+            showLevel = true;
+            scoreSound.Play();
+
+        }
+
+        if(showLevel)
+        {
+            // Score.level is 1-based, so level 1 uses level[0].
+            GUI.DrawTexture(rcLevel, level[Score.level - 1]);
+        }
+
+        if (GUI.Button(rcBack, string.Empty, back))
+        {
+            Application.LoadLevelAsync("SelectBarrier");
+            HideBannerSmall();
+        }
+
+    }
+
+    
+    void Update()
+    {
+        if (Input.GetKeyDown(KeyCode.Escape))
+        {
+            Application.LoadLevelAsync("SelectBarrier");
+            HideBannerSmall();
+        }
+    }
+}
