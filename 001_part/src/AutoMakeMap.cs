@@ -67,10 +67,39 @@ public class AutoMakeMap : MonoBehaviour {
 		m_curMap = m_startMap;
 		m_curMap.SetActive(true);
 		
-		m_curMapType = MapType.Line_1;
+		m_curMapType = MapType.LineOne;
 		// The next piece is picked from m_sMapStr starting at index 3, so entries 0 to 2 are
 		// skipped after a reset.
 		m_index = 3;
+	}
+	
+	/// <summary>
+	/// A loader trigger marks where the next piece joins. The piece m_sMapStr[m_index] is laid
+	/// there, and the piece leaving the old slot is parked as msgInit parks it.
+	/// </summary>
+	public virtual void OnTriggerEnter(Collider other) {
+		if ( !m_bTriggerExit ) return;
+		if ( other.gameObject.name != "loadMapObj" && other.gameObject.name != "loadMapObj_L"
+		    && other.gameObject.name != "loadMapObj_R" ) return;
+		m_bTriggerExit = false;
+		
+		if (m_oldMap && m_oldMap.gameObject.name != "Road_I_1") {
+			var _temp = m_oldMap.transform.position;
+			_temp.y = -100;
+			m_oldMap.transform.position = _temp;
+		}
+		
+		var _map = GameObject.Find(m_sMapStr[m_index]);
+		_map.SetActive(true);
+		_map.transform.position = other.transform.position;
+		_map.transform.rotation = other.transform.rotation;
+		
+		m_oldMap = m_curMap;
+		m_curMap = m_nextMap;
+		m_nextMap = _map;
+		
+		m_curMapType = (MapType)m_index;
+		m_index = (m_index + 1) % (int)MapType.MaxCount;
 	}
 	
 	/// <summary>

@@ -20,10 +20,12 @@ public class GD
 	
 	public static void ReportMarks ()
 	{
+		Social.ReportScore(nBestMarks, MD.LeaderBoardCategory, success => {});
 	}
 	
 	public static void ShowGameCenter ()
 	{
+		Social.ShowLeaderboardUI();
 	}
 	
 	public static void UpdateYourNewMark ()

@@ -1,7 +1,5 @@
 using UnityEngine;
-using UnityEngine.UI;
 using ChartboostSDK;
-using UnityEngine.SocialPlatforms;
 
 public class MenuManipulator : MonoBehaviour {
 

@@ -111,6 +111,6 @@ public class MessageUI : MonoBehaviour
 
     public void PlayMessage(int index)
     {
-        
+        playIndex = index;
     }
 }

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class ButtonId : MonoBehaviour
+{
+    public string id;
+}

@@ -1,0 +1,6 @@
+// Stand-in for the AdMob plugin's banner sizes (GADBannerSize).
+public enum GADBannerSize
+{
+	BANNER,
+	SMART_BANNER,
+}
