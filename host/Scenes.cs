@@ -159,8 +159,7 @@ public static class Scenes
 
 		GameObject map = Make("MapCreate", null, typeof(MAPITEM), typeof(MapCreate), typeof(MapGuide), typeof(Score));
 		map.GetComponent<MapCreate>().player = player;
-		FieldInfo link = typeof(FingerEvent).GetField("mapCreate");
-		if (link != null) link.SetValue(player.GetComponent<FingerEvent>(), map.GetComponent<MapCreate>());
+		player.GetComponent<FingerEvent>().mapCreate = map.GetComponent<MapCreate>();
 		MAPITEM items = map.GetComponent<MAPITEM>();
 		items.road = new GameObject[9];
 		for (int i = 0; i < 9; i++) items.road[i] = Prefab("road" + i);

@@ -4,21 +4,30 @@ using UnityEngine;
 
 public class InvDatabase : MonoBehaviour
 {
-	private static readonly List<InvDatabase> active = new List<InvDatabase>();
-
 	public List<InvBaseItem> items = new List<InvBaseItem>();
 
-	// The databases that are currently enabled, in the order they were enabled.
-	public static InvDatabase[] list { get { return active.ToArray(); } }
+	// The enabled databases on active objects of the loaded scene, in scene order.
+	public static InvDatabase[] list
+	{
+		get
+		{
+			List<InvDatabase> found = new List<InvDatabase>();
+			foreach (GameObject go in Engine.All())
+			{
+				if (!go.activeInHierarchy) continue;
+				foreach (InvDatabase db in go.GetComponents<InvDatabase>())
+				{
+					if (db.enabled) found.Add(db);
+				}
+			}
+			return found.ToArray();
+		}
+	}
 
-	void OnEnable() { if (!active.Contains(this)) active.Add(this); }
-
-	void OnDisable() { active.Remove(this); }
-
-	// The first item with this id in any enabled database, or null.
+	// The first item with this id in any of those databases, or null.
 	public static InvBaseItem FindByID(int id)
 	{
-		foreach (InvDatabase db in active)
+		foreach (InvDatabase db in list)
 		{
 			foreach (InvBaseItem item in db.items)
 			{

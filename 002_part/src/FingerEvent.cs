@@ -94,9 +94,9 @@ public class FingerEvent : MonoBehaviour
             }
         }
 
-        // isTurnPoint answers true once per stretch, from one tile before the turn piece's centre.
-        // In flight it is asked about a point one tile behind the player, so the turn comes once
-        // the player reaches the centre.
+        // isTurnPoint is true only the first time it is asked within one tile before the turn
+        // piece's centre to 1.5 past it. In flight it is asked about a point one tile behind the
+        // player, so the turn comes once the player reaches the centre.
         if (isFly)
         {
             if (mapCreate.isTurnPoint(transform.position - transform.forward * MapCreate.tilelen))
