@@ -66,15 +66,16 @@ public static class Program
 				Input.AddTouch(Screenpoint(s[3], s[4]), TouchPhase.Ended); Frames(1);
 				break;
 			case "tilt": Input.acceleration = new Vector3(float.Parse(w[1], CultureInfo.InvariantCulture), 0, 0); break;
-			case "trigger": Touch(w[1], w[2].Split(' ')[0], "OnTriggerEnter", o); break;
-			case "leave": Touch(w[1], w[2].Split(' ')[0], "OnTriggerExit", o); break;
+			case "trigger": Touch(w[1], string.Join(" ", w, 2, w.Length - 2), "OnTriggerEnter", o); break;
+			case "leave": Touch(w[1], string.Join(" ", w, 2, w.Length - 2), "OnTriggerExit", o); break;
 			case "platform": Application.platform = (RuntimePlatform)Enum.Parse(typeof(RuntimePlatform), w[1]); break;
 			case "show": Show(o); break;
 			case "prefs": foreach (var p in PlayerPrefs.All) o.WriteLine(p.Key + " = " + p.Value.Substring(2)); break;
 			case "where":
-				GameObject go = Find(w[1]);
-				if (go == null) o.WriteLine(w[1] + ": not found");
-				else o.WriteLine(w[1] + ": position " + go.transform.position + " rotation " + go.transform.eulerAngles + " active " + go.activeInHierarchy);
+				string name = string.Join(" ", w, 1, w.Length - 1);
+				GameObject go = Find(name);
+				if (go == null) o.WriteLine(name + ": not found");
+				else o.WriteLine(name + ": position " + go.transform.position + " rotation " + go.transform.eulerAngles + " active " + go.activeInHierarchy);
 				break;
 			case "quit": return false;
 			default: o.WriteLine("unknown command: " + w[0]); break;

@@ -10,7 +10,7 @@ public static class Scenes
 	{
 		switch (name) {
 			case "scnRace": Race(); break;
-			case "scnLoading": Make("Loading", null, typeof(ScnLoading)); break;
+			case "scnLoading": Loading(); break;
 			case "GUI": Make("Menu", null, typeof(AudioSource), typeof(MyGameMenu)); break;
 			case "MenuSet": Make("MenuSet", null, typeof(AudioSource), typeof(MenuSet)); break;
 			case "SelectBarrier": SelectBarrier(); break;
@@ -65,6 +65,14 @@ public static class Scenes
 	// ---- 001_part ----
 
 	public static readonly string[] RoadPieces = { "Road_I_3", "Road_I_4", "Road_I_5", "Road_I_7", "Road_L_1", "Road_R_1", "Road_L_2", "Road_R_2", "Road_I_6", "Road_T_2" };
+
+	// ScnLoading crops its bar art up to 449 px wide, so the frame and bar are 512-wide art, not the 64-px blanks.
+	static void Loading()
+	{
+		ScnLoading loading = Make("Loading", null, typeof(ScnLoading)).GetComponent<ScnLoading>();
+		loading.loadingFrame = new Texture2D(512, 64) { name = "loadingFrame" };
+		loading.loadingBar = new Texture2D(512, 64) { name = "loadingBar" };
+	}
 
 	static void Race()
 	{
@@ -149,6 +157,8 @@ public static class Scenes
 		GameObject player = Make("Danbo", null, typeof(CharacterController), typeof(AudioSource), typeof(FingerEvent),
 			typeof(PlayerStatus), typeof(PlayerSound), typeof(ChosePlayerInGame));
 		player.transform.position = new Vector3(0, 4, 0);
+		// Danbo faces +x: MapCreate lays the first stretch along the heading and shifts it back one tile along -x.
+		player.transform.rotation = Quaternion.Euler(0, 90, 0);
 		player.GetComponent<PlayerSound>().background = Make("Music", null, typeof(AudioSource)).GetComponent<AudioSource>();
 		ChosePlayerInGame chose = player.GetComponent<ChosePlayerInGame>();
 		foreach (string skin in Skins) {

@@ -47,7 +47,9 @@ namespace UnityEngine
 	public static class GUI
 	{
 		public static Color color = Color.white;
-		public static GUISkin skin = new GUISkin();
+		static GUISkin currentSkin = new GUISkin();
+		/// <summary>The skin in use; setting null puts back the default skin, as the engine does.</summary>
+		public static GUISkin skin { get { return currentSkin; } set { currentSkin = value ?? new GUISkin(); } }
 		internal static Vector2? click;
 		static Vector2? typeAt;
 		static string typed;
@@ -63,8 +65,7 @@ namespace UnityEngine
 
 		internal static void BeginFrame()
 		{
-			Drawn = drawing;
-			drawing = new List<string>();
+			Drawn = drawing = new List<string>();
 			pendingType = typeAt;
 			pendingText = typed;
 			typeAt = null;
@@ -100,7 +101,7 @@ namespace UnityEngine
 		public static void DrawTexture(Rect r, Texture image) { Keep("texture", r, Name(image)); }
 		public static void DrawTexture(Rect r, Texture image, ScaleMode mode) { DrawTexture(r, image); }
 		public static void DrawTexture(Rect r, Texture image, ScaleMode mode, bool alphaBlend, float imageAspect) { DrawTexture(r, image); }
-		public static void DrawTextureWithTexCoords(Rect r, Texture image, Rect texCoords) { DrawTexture(r, image); }
+		public static void DrawTextureWithTexCoords(Rect r, Texture image, Rect texCoords) { Keep("texture", r, Name(image) + " uv " + texCoords); }
 
 		public static string TextField(Rect r, string text) { return TextField(r, text, -1, skin.textField); }
 		public static string TextField(Rect r, string text, int maxLength, GUIStyle style)

@@ -51,7 +51,7 @@ namespace UnityEngine
 
 		internal static void Reset()
 		{
-			nextKeys.Clear(); keys.Clear(); nextTouches.Clear(); frameTouches = new Touch[0];
+			nextKeys.Clear(); keys.Clear(); nextTouches.Clear(); frameTouches = new Touch[0]; axes.Clear();
 			nextClick = null; mouseDown = mouseHeld = false; acceleration = Vector3.zero; mousePosition = Vector3.zero;
 		}
 
@@ -74,7 +74,10 @@ namespace UnityEngine
 		public static bool GetKeyDown(KeyCode key) { return keys.Contains(key); }
 		public static bool GetMouseButton(int button) { return button == 0 && mouseHeld; }
 		public static bool GetMouseButtonDown(int button) { return button == 0 && mouseDown; }
-		public static float GetAxis(string axisName) { return 0; }
+		static readonly Dictionary<string, float> axes = new Dictionary<string, float>();
+		/// <summary>Holds an axis ("Mouse X", "Mouse Y") at a value until it is set again.</summary>
+		public static void SetAxis(string axisName, float value) { axes[axisName] = value; }
+		public static float GetAxis(string axisName) { float v; return axes.TryGetValue(axisName, out v) ? v : 0; }
 	}
 
 	public static class Screen
