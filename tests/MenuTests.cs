@@ -76,6 +76,9 @@ public class MenuTests
 		run.Do("click 400 750", "frames 2");
 		Assert.Contains("scene: GUI", run.Show());
 		Assert.Equal(0.75f, GameObject.Find("Menu").GetComponent<AudioSource>().volume);
+		// With no saved volume the settings read the menus' default, 0.5, and do not mute the game.
+		new Run("MenuSet").Do("frames 2");
+		Assert.Equal(0.5f, AudioListener.volume);
 	}
 
 	// ---- 12. Level select (SelectBarriUI) ----

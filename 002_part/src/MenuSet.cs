@@ -19,7 +19,7 @@ public class MenuSet : MonoBehaviour {
 
 		//加载游戏音效
 
-		AudioListener.volume = PlayerPrefs.GetFloat ("volume");
+		AudioListener.volume = PlayerPrefs.GetFloat ("volume", 0.5f);
 
 		//加载游戏灵敏度
 		siderSensitiveValue = PlayerPrefs.GetFloat ("Sensitive", 0);
