@@ -80,7 +80,7 @@ public static class Scenes
 		player.tag = "Player";
 		ChController control = player.GetComponent<ChController>();
 		control.speed = 0.5f;
-		control.JumpHeight = 10;
+		control.JumpHeight = 40;
 		Make("Body", player.transform, typeof(Renderer)).tag = "Body";
 
 		GameObject cam = Make("Main Camera", null, typeof(Camera), typeof(AudioSource), typeof(ScnRace), typeof(ScreenHome),

@@ -4,11 +4,12 @@ using Xunit;
 
 public class DeliveryTests
 {
-	// Level 0's tuning as DebugChance saves it: turns per letter, letters, seconds per turn.
-	static string Level(int turns, int normal, int urgent, int seconds, string more = "")
+	// A level's tuning as DebugChance saves it (level 0 unless named): turns per letter, letters, seconds per turn.
+	static string Level(int turns, int normal, int urgent, int seconds, string more = "", int level = 0)
 	{
-		return "nowBarri=i:0\nBarri0StepLimitX=f:" + turns + "\nBarri0StepLimitY=f:" + (turns + 1) + "\nBarri0Normal=i:" + normal
-			+ "\nBarri0Urgent=i:" + urgent + "\nBarri0timeLenght=f:" + seconds + "\n" + more;
+		string barri = "\nBarri" + level;
+		return "nowBarri=i:" + level + barri + "StepLimitX=f:" + turns + barri + "StepLimitY=f:" + (turns + 1) + barri + "Normal=i:" + normal
+			+ barri + "Urgent=i:" + urgent + barri + "timeLenght=f:" + seconds + "\n" + more;
 	}
 
 	static Transform Danbo { get { return Program.Find("Danbo").transform; } }
@@ -140,7 +141,8 @@ public class DeliveryTests
 	[Fact]
 	public void PiecesCarryItemsByTheLevelChancesAndNoObstaclesWhileSafe()
 	{
-		new Run("game", Level(1, 1, 0, 30, "Barri0propNum=i:3\nBarri0propChance2=f:1\nBarri0obstacleNum=i:2\nBarri0obstacleChance1=f:1")).Do("frames 1");
+		// Level 1's chances, with the two counts kept under level 0 (whose coin chance is not used).
+		new Run("game", Level(1, 1, 0, 30, "Barri0propNum=i:3\nBarri1propChance2=f:1\nBarri0obstacleNum=i:2\nBarri1obstacleChance1=f:1\nBarri0coinChance=f:1", 1)).Do("frames 1");
 		// Pieces near Danbo are shown with their items: eight postpones each.
 		int shown = 0;
 		foreach (Transform piece in Program.Find("map1").transform)
@@ -284,10 +286,10 @@ public class DeliveryTests
 		Assert.Equal("jump", look.current);
 		run.Do("frames 60");
 		Assert.Equal("run2", look.current);
-		// A jump keeps the run clip until landing; only a fall without one plays "jump".
+		// In the air after a jump, the jump clip plays.
 		run.Do("key Space", "frames 5");
 		Assert.False(Program.Find("Danbo").GetComponent<FingerEvent>().isGround);
-		Assert.Equal("run2", look.current);
+		Assert.Equal("jump", look.current);
 		run.Do("frames 60");
 		Pick(run, MapCreate.prop[0]);
 		Assert.Equal("fly", look.current);

@@ -90,9 +90,9 @@ public class RaceTests
 		Assert.Equal(new Vector3(-0.5f, 0, 1.5f), At("Player"));
 		run.Do("key D", "key D");
 		Assert.Equal(new Vector3(0.5f, 0, 2.5f), At("Player"));
-		run.Do("key Space");
-		Assert.True(At("Player").y > 0);
-		run.Do("frames 10");
+		run.Do("key Space", "frames 5");
+		Assert.True(At("Player").y > 1);
+		run.Do("frames 20");
 		Assert.Equal(0, At("Player").y);
 		Assert.False(Control().isJumping());
 		run.Do("key Q");
@@ -210,7 +210,7 @@ public class RaceTests
 	public void EachLoaderTriggerLaysTheNextPieceAndANewRunResetsTheRoad()
 	{
 		Run run = Play();
-		run.Do("trigger Player Road_I_1/loadMapObj");
+		run.Do("trigger Player Road_I_1/Coin", "trigger Player Road_I_1/loadMapObj");
 		Assert.Equal(new Vector3(0, 0, 20), At("Road_I_7"));
 		// No second piece until the player leaves the loader.
 		run.Do("trigger Player Road_I_7/loadMapObj");
@@ -225,7 +225,9 @@ public class RaceTests
 		run.Do("leave Player Road_R_1/loadMapObj_R", "trigger Player Daylight Water", "frames 1", "click 250 535", "frames 2");
 		Assert.Equal(-100, At("Road_R_1").y);
 		Assert.Equal(-100, At("Road_L_2").y);
-		run.Do("trigger Player Road_I_1/loadMapObj");
+		// The start piece's coin, taken in the last run, is there again.
+		run.Do("trigger Player Road_I_1/Coin", "trigger Player Road_I_1/loadMapObj");
+		Assert.Equal(1, GD.nCoin);
 		Assert.Equal(new Vector3(0, 0, 20), At("Road_I_7"));
 	}
 

@@ -66,6 +66,7 @@ public class AutoMakeMap : MonoBehaviour {
 		// would fail here.
 		m_curMap = m_startMap;
 		m_curMap.SetActive(true);
+		_showCoins(m_curMap);
 		
 		m_curMapType = MapType.LineOne;
 		// The next piece is picked from m_sMapStr starting at index 3, so entries 0 to 2 are
@@ -91,6 +92,7 @@ public class AutoMakeMap : MonoBehaviour {
 		
 		var _map = GameObject.Find(m_sMapStr[m_index]);
 		_map.SetActive(true);
+		_showCoins(_map);
 		_map.transform.position = other.transform.position;
 		_map.transform.rotation = other.transform.rotation;
 		
@@ -100,6 +102,14 @@ public class AutoMakeMap : MonoBehaviour {
 		
 		m_curMapType = (MapType)m_index;
 		m_index = (m_index + 1) % (int)MapType.MaxCount;
+	}
+	
+	/// <summary>
+	/// The coins on a piece (children tagged Coin) show again each time it is laid.
+	/// </summary>
+	public virtual void _showCoins (GameObject map) {
+		foreach (Transform child in map.transform)
+			if (child.gameObject.tag == "Coin") child.gameObject.SetActive(true);
 	}
 	
 	/// <summary>

@@ -60,9 +60,9 @@ public class FingerEvent : MonoBehaviour
         if (poisongLeft <= 0) isPoisong = false;
 
         isGround = controller.isGrounded;
+        isJump = false;                         // true only in the frame a jump starts
         if (isGround)
         {
-            isJump = false;
             verticalSpeed = 0;
         }
 

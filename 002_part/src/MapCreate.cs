@@ -117,16 +117,17 @@ public class MapCreate : MonoBehaviour
 
 
     /// <summary>
-    /// Reads the current level's spawn chances from PlayerPrefs. A missing count key reads as 0 and
-    /// gives an empty array, never null.
+    /// Reads the current level's spawn chances from PlayerPrefs, and the prop and obstacle counts
+    /// from level 0, where DebugChance keeps them. A missing count key reads as 0 and gives an empty
+    /// array, never null.
     /// </summary>
     private void InitChance()
     {
         int lvIndex = 0;
         int lvnum = PlayerPrefs.GetInt("nowBarri");
-        coinChance = PlayerPrefs.GetFloat("Barri" + lvIndex + "coinChance");
+        coinChance = PlayerPrefs.GetFloat("Barri" + lvnum + "coinChance");
 
-        int proplen = PlayerPrefs.GetInt("Barri" + lvnum + "propNum");
+        int proplen = PlayerPrefs.GetInt("Barri" + lvIndex + "propNum");
         int index = 0;
         propChance = new float[proplen];
         for (index = 0; index < proplen; index++)
@@ -134,7 +135,7 @@ public class MapCreate : MonoBehaviour
             propChance[index] = PlayerPrefs.GetFloat("Barri" + lvnum + "propChance"+index);
         }
 
-        proplen = PlayerPrefs.GetInt("Barri" + lvnum + "obstacleNum");
+        proplen = PlayerPrefs.GetInt("Barri" + lvIndex + "obstacleNum");
         obstacleChance = new float[proplen];
         for (index = 0; index < proplen; index++)
         {
