@@ -325,6 +325,8 @@ public class MenuTests
 		Assert.DoesNotContain("quit", Lines(run));
 		run.Do("click 40 600");
 		Assert.Contains("quit", Lines(run));
+		run.Do("click 440 600");
+		Assert.Equal("@LoadingToLevels", EntireMenu.current);
 		run.Do("click 240 700");
 		Assert.Contains("scene loaded: ChosePlayer", Lines(run));
 	}

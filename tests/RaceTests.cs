@@ -276,6 +276,11 @@ public class RaceTests
 		Assert.Contains("guitext gui_Score \"2\"", shown);
 		Assert.Equal(1, At("Player").z);
 		Assert.False(Go("Main Camera").GetComponent<AudioSource>().isPlaying);
+		// The app goes to the background and comes back: still paused behind the pause screen.
+		Go("Main Camera").SendMessage("OnApplicationPause", true);
+		Go("Main Camera").SendMessage("OnApplicationPause", false);
+		run.Do("frames 5");
+		Assert.Equal(1, At("Player").z);
 		run.Do("click 250 345", "frames 1");
 		Assert.Equal(1.5f, At("Player").z);
 		Assert.Contains("[btnPause]", run.Show());

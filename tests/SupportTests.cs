@@ -199,6 +199,7 @@ public class SupportTests
 		Assert.Equal("2.0", UIUtil.convertCommaStr(2f));
 		Assert.Equal("2", UIUtil.convertCommaStr(2f, 1, false));
 		Assert.Equal("2.062", UIUtil.convertCommaStr(2.0625f, 3, true));
+		Assert.Equal("2.3", UIUtil.convertCommaStr(2.3f, 1, true));
 		Assert.Equal("1,234", UIUtil.convertCommaStr(1234.9f, 0, true));
 	}
 
@@ -212,12 +213,58 @@ public class SupportTests
 		Probe().gui = () => clicked |= UIUtil.StrokeButton(new Rect(100, 100, 80, 40), GUIAlign.None, GUIAlign.None, tex, tex, style);
 		run.Do("frames 1", "click 50 50");
 		Assert.False(clicked);
+		Assert.DoesNotContain("Draw down stroke", run.Printed);
 		Assert.Contains("button (100, 100, 80, 40) \"\" [btn]", run.Show());
 		List<string> labels = Drawn(run, "\"Go\"");
 		Assert.Equal(9, labels.Count);
 		Assert.Contains("label (99, 100, 80, 40) \"Go\"", labels);
 		run.Do("click 140 120");
 		Assert.True(clicked);
+		Assert.Contains("log: Draw down stroke", run.Printed);
+	}
+
+	[Fact]
+	public void TextButtonTextFieldAndCheckBoxShowAndAnswer()
+	{
+		Run run = RaceRun();
+		string text = "old";
+		bool check = false;
+		Probe().gui = () => {
+			UIUtil.Button(new Rect(0, 0, 100, 40), GUIAlign.None, GUIAlign.None, "Play", new GUIStyle());
+			text = UIUtil.DrawTextField(new Rect(0, 100, 100, 40), GUIAlign.None, GUIAlign.None, text, 10, new GUIStyle());
+			check = UIUtil.DrawCheckBox(new Rect(0, 200, 100, 40), GUIAlign.None, GUIAlign.None, "Music", new GUIStyle(), check);
+		};
+		run.Do("type 50 120 Hello", "click 50 220");
+		Assert.Contains("button (0, 0, 100, 40) \"Play\"", run.Show());
+		Assert.Equal("Hello", text);
+		Assert.True(check);
+	}
+
+	[Fact]
+	public void NegativeNumbersPrintTheirDigits()
+	{
+		Run run = RaceRun();
+		Probe().gui = () => UIUtil.PrintInteger(10, 10, -5, 1, 0);
+		run.Do("frames 2");
+		Assert.Contains("texture (10, 10, 53, 85) [isNumbers]", Drawn(run, "[isNumbers]").Single());
+	}
+
+	[Fact]
+	public void BottomAnchorAndCenteredImageScaleByEachRate()
+	{
+		Run run = RaceRun();
+		Texture2D tex = new Texture2D(200, 100) { name = "wide" };
+		Probe().gui = () => UIUtil.DrawTexAs4GAtCenterH(40, 400, 100, tex, new Rect(0, 0, 200, 100));
+		try {
+			Screen.width = 720; Screen.height = 1280;
+			run.Do("frames 1");
+			Assert.Equal(1280, UIUtil.ApplyScaleAndAlign(new Rect(0, 700, 100, 100), GUIAlign.None, GUIAlign.Bottom).yMax, 3);
+			Assert.Contains("texture (60, 160, 600, 300) [wide]", run.Show());
+		}
+		finally {
+			Screen.width = 480; Screen.height = 800;
+			UIUtil.UpdateScreenSize();
+		}
 	}
 
 	[Fact]

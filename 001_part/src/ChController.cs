@@ -72,6 +72,8 @@ public class ChController : MonoBehaviour {
 	
 	public virtual void updatePosition ()
 	{
+		// On the ground the fall starts again from rest.
+		if (m_ctrl.isGrounded && m_fVelocityY < 0) m_fVelocityY = 0;
 		m_fVelocityY -= m_fCurGravity * Time.deltaTime;
 		// Vertical velocity is added to the direction vector, which is then scaled by m_curSpeed.
 		// Jump height and fall rate therefore change with the current speed.
@@ -229,6 +231,7 @@ public class ChController : MonoBehaviour {
 		m_fChCenterY = m_ctrl.center.y;
 		
 		m_curSpeed = speed;
+		m_fVelocityY = 0;
 		m_bStarted = false;
 		m_bJumping = false;
 		m_bSliding = false;

@@ -30,6 +30,7 @@ public class ScnRace : Scene {
 	private LvlState		m_state;
 	private GameObject		m_player;
 	private AudioSource		m_bgm;
+	private float			m_bgmVolume;
 	private GameObject		m_sndTimeWarning;
 	
 	private float	m_btnFoodTm = 2;
@@ -54,13 +55,15 @@ public class ScnRace : Scene {
 		
 		m_bgm = GameObject.Find("Main Camera").GetComponent<AudioSource>();
 		m_bgm.ignoreListenerVolume = true;
+		m_bgmVolume = m_bgm.volume;
 		
 		m_player = GameObject.FindWithTag("Player");
 		SendMessage("msgShowHomeScreen");
 	}
 	
 	public virtual void OnApplicationPause ( bool _active ) {
-		GD.bPause = _active;
+		// Coming back keeps the game paused while the pause screen is up.
+		GD.bPause = _active || GetComponent<ScreenPause>().enabled;
 	}
 	
 	/// <summary>
@@ -83,8 +86,7 @@ public class ScnRace : Scene {
 			GD.nCurrMarks++;
 			break;
 		case LvlState.END :
-			// Fades the music toward 0 after death. It is not reset here, so msgPlay leaves it at
-			// the faded level.
+			// Fades the music toward 0 after death. msgPlay puts the volume back.
 			m_bgm.volume = Mathf.Lerp(m_bgm.volume, 0, Time.deltaTime);
 			break;
 		}
@@ -130,6 +132,7 @@ public class ScnRace : Scene {
 		GD.bGameOver = false;
 		GD.nCurrMarks = 0;
 		GD.nCoin = 0;
+		m_bgm.volume = m_bgmVolume;
 		m_player.SendMessage("msgInit");
 		SendMessage("msgInit");
 		ChangeState(LvlState.PREPARE);

@@ -180,7 +180,7 @@ public class UIUtil
 	/// <param name="_rcSrc"></param>
 	public static void DrawTexAs4GAtCenterH(float _x, float _width, float _y, Texture2D _tex, Rect _rcSrc)
 	{
-		Rect rc = new Rect(_x * SCR_X_RATE, _y * SCR_Y_RATE, _width * SCR_X_RATE, (_width / _rcSrc.width) * _rcSrc.height);
+		Rect rc = new Rect(_x * SCR_X_RATE, _y * SCR_Y_RATE, _width * SCR_X_RATE, (_width * SCR_X_RATE / _rcSrc.width) * _rcSrc.height);
 		_DrawTex(rc, _tex, _rcSrc);
 	}
 
@@ -340,6 +340,11 @@ public class UIUtil
 
 	public static int PrintFloat(int _x, int _y, float _num, int _fontTypes, int _need_float_digit)
 	{
+		// The atlas has no minus sign, so a negative number prints its digits. Rounding at the shown
+		// places first lets a fraction carry: 2.999 with two places prints 3.00.
+		_num = Mathf.Abs(_num);
+		float places = Mathf.Pow(10, _need_float_digit != 0 ? _need_float_digit : 2);
+		if (_need_float_digit >= 0) _num = (float)(Math.Round((double)_num * places) / places);
 		float fTemp = Mathf.FloorToInt(_num);
 
 		// A negative _need_float_digit is passed on as the digit count. _PrintInteger then only
@@ -382,9 +387,10 @@ public class UIUtil
 		if (imgNumbers == null)
 			imgNumbers = (Texture2D)Resources.Load("Textures/UI/isNumbers", typeof(Texture2D));
 
+		// The atlas has no minus sign, so a negative number prints its digits.
+		_num = Mathf.Abs(_num);
 		int cntDigit = 1;
-		// Digit count from Log10: 1234 gives 3.09 + 1, so 4. Zero and negatives count as one
-		// digit.
+		// Digit count from Log10: 1234 gives 3.09 + 1, so 4. Zero counts as one digit.
 		if (_num > 0)
 			cntDigit = (int)(Mathf.Log10(_num) + 1);
 
@@ -505,10 +511,9 @@ public class UIUtil
 	public static bool StrokeButton(Rect _rc, GUIAlign _align_v, GUIAlign _align_h, Texture _tex_nor, Texture _tex_down, StrokeStyle _style)
 	{
 		bool bClicked = Button(_rc, _align_v, _align_h, _tex_nor, _tex_down);
-		if (bClicked)
+		if (!bClicked)
 		{
 			Debug.Log("Draw normal stroke");
-			PlaySound("BtnDown", false);
 			// The label is drawn after the button so it sits on top of the background.
 			DrawStrokeText(_rc, _style.text, _style.font, _style.fontSize,
 				_style.norColor, _style.norStrokeColor, _style.fontStyle, _style.textAlign,
@@ -541,7 +546,7 @@ public class UIUtil
 	public static bool Button(Rect _rc, GUIAlign _align_v, GUIAlign _align_h, string _text, GUIStyle _style)
 	{
 		Rect rc = ApplyScaleAndAlign(_rc, _align_v, _align_h);
-		bool isClick = GUI.Button(rc, "", _style);
+		bool isClick = GUI.Button(rc, _text, _style);
 		//상단에서 풀어졌을 때
 		if (isClick)
 			PlaySound("BtnDown", false);
@@ -632,7 +637,7 @@ public class UIUtil
 		else if (_align_h == GUIAlign.Center)
 			rc.y = SCR_CUR_CY / 2 - ((SCR_NRM_CY / 2 - _rcSrc.yMin) * SCR_Y_RATE);
 		else if (_align_h == GUIAlign.Bottom)
-			rc.y = SCR_CUR_CY - ((SCR_NRM_CY - _rcSrc.yMin) * SCR_X_RATE);
+			rc.y = SCR_CUR_CY - ((SCR_NRM_CY - _rcSrc.yMin) * SCR_Y_RATE);
 		else
 			rc.y = _rcSrc.yMin * SCR_Y_RATE;
 
@@ -661,10 +666,10 @@ public class UIUtil
 		GUI.Label(rc, _text, _style);
 	}
 
-	public static void DrawTextField(Rect _rc, GUIAlign _align_v, GUIAlign _align_h, string _text, int _maxLength, GUIStyle _style)
+	public static string DrawTextField(Rect _rc, GUIAlign _align_v, GUIAlign _align_h, string _text, int _maxLength, GUIStyle _style)
 	{
 		Rect rc = ApplyScaleAndAlign(_rc, _align_v, _align_h);
-		GUI.TextField(rc, _text, _maxLength, _style);
+		return GUI.TextField(rc, _text, _maxLength, _style);
 	}
 	/// <summary>
 	/// 콤마 포맷. 
@@ -682,7 +687,7 @@ public class UIUtil
 		{
 			// A comma goes before every third character counted from the right: 1234567 becomes
 			// "1,234,567".
-			if (i != 0 && (i % 3) == 0)
+			if (i != 0 && (i % 3) == 0 && orgStr[cnt - 1 - i] != '-')
 				convertedStr = "," + convertedStr;
 
 			convertedStr = orgStr[cnt - 1 - i] + convertedStr;
@@ -707,7 +712,7 @@ public class UIUtil
 			int integer = Mathf.FloorToInt(_value);
 
 			// The fraction is truncated, not rounded: 2.567 with one place gives 5, so "2.5".
-			int decimalVal = (Mathf.FloorToInt((_value - integer) * Mathf.Pow(10.0f, _decPlace)));
+			int decimalVal = (int)(((decimal)_value - integer) * (decimal)Mathf.Pow(10.0f, _decPlace));
 
 			strRes = convertCommaStr(integer);
 
@@ -766,13 +771,11 @@ public class UIUtil
 		//Up
 		if (_dir == StrokeDir.Up || _dir == StrokeDir.All)
 		{
-			// rcStroke is reset only before Right, Down and Left. So when both copies of a pair
-			// run, the diagonal copy adds its shift to the one before it. With All, URight lands
-			// at (+offset, -2*offset).
 			rcStroke.y -= _offset;
 			GUI.Label(rcStroke, _text, style);
 		}
 		//UpRight
+		rcStroke = rc;
 		if (_dir == StrokeDir.URight || _dir == StrokeDir.All)
 		{
 			rcStroke.x += _offset;
@@ -788,6 +791,7 @@ public class UIUtil
 		}
 
 		//DownRight
+		rcStroke = rc;
 		if (_dir == StrokeDir.DRight || _dir == StrokeDir.All)
 		{
 			rcStroke.x += _offset;
@@ -802,6 +806,7 @@ public class UIUtil
 			GUI.Label(rcStroke, _text, style);
 		}
 		//DownLeft
+		rcStroke = rc;
 		if (_dir == StrokeDir.DLeft || _dir == StrokeDir.All)
 		{
 			rcStroke.x -= _offset;
@@ -816,6 +821,7 @@ public class UIUtil
 			GUI.Label(rcStroke, _text, style);
 		}
 		//UpLeft
+		rcStroke = rc;
 		if (_dir == StrokeDir.ULeft || _dir == StrokeDir.All)
 		{
 			rcStroke.x -= _offset;
@@ -828,10 +834,10 @@ public class UIUtil
 		GUI.Label(rc, _text, style);
 	}
 
-	public static void DrawCheckBox(Rect _rc, GUIAlign _align_v, GUIAlign _align_h, string _text, GUIStyle _style, bool _check)
+	public static bool DrawCheckBox(Rect _rc, GUIAlign _align_v, GUIAlign _align_h, string _text, GUIStyle _style, bool _check)
 	{
 		Rect rc = ApplyScaleAndAlign(_rc, _align_v, _align_h);
-		GUI.Toggle(rc, _check, _text, _style);
+		return GUI.Toggle(rc, _check, _text, _style);
 	}
 
 	public static void DrawProgressBar(Texture2D _frame, Rect _frameRt, Texture2D _bar, float _percent)

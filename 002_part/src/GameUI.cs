@@ -152,7 +152,8 @@ public class GameUI : MonoBehaviour
 		LetterNumLable();
 		showNormalOrUrgent();
 		ClockBar();
-		if (isFail)
+		// The fail sign moves once a frame, on the repaint event.
+		if (isFail && Event.current.type == EventType.Repaint)
 		{
 			// The start rect is copied once per failure, so the next failure restarts from
 			// rcNorOrUrg.

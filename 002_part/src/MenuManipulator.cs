@@ -159,7 +159,7 @@ public class MenuManipulator : MonoBehaviour {
 				}
 			}
 		}
-		else if(Input.GetMouseButtonDown (0))
+		if(Input.GetMouseButtonDown (0))
 		{
 			Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition);
 			if(Physics.Raycast (ray, out hit))

@@ -73,7 +73,8 @@ public class MessageUI : MonoBehaviour
 
     void OnGUI()
     {
-        if (isPlayLetterDestroy != 0)
+        // OnGUI runs for several events a frame; the notice moves and is timed once, on repaint.
+        if (isPlayLetterDestroy != 0 && Event.current.type == EventType.Repaint)
         {
             playLetterDestroy();
         }

@@ -216,6 +216,7 @@ public class MyGameMenu : MonoBehaviour {
         //点击Set按钮后跳转设置界面
         if (bSet)
         {
+            bSet = false;
             Application.LoadLevelAsync("MenuSet");
         }
         //点击Quit按钮后退出游戏

@@ -34,6 +34,7 @@ public class PlayerAnimation : MonoBehaviour
         if (MapGuide.gameStatus == GameStatus.PAUSE)
         {
             GetComponent<Animation>().Stop();
+            return;
         }
         // Once dead, only slip plays and all other states are skipped.
         if (!playerstatus.isLife)

@@ -272,7 +272,7 @@ public class SelectBarriUI : MonoBehaviour
             HideBannerSmall();
         }
 
-        if(showSelectTip)
+        if(showSelectTip && Event.current.type == EventType.Repaint)
         {
             GUI.DrawTexture(rcSelectTip,selcetTip);
             timeSelectTip+=Time.deltaTime;

@@ -100,7 +100,7 @@ public class SocreUI : MonoBehaviour
         {
             GUI.DrawTexture(rcIcon, Icon);
             GUI.DrawTexture(rcChen, Chen);
-            if (isIcon)
+            if (isIcon && Event.current.type == EventType.Repaint)
             {
                 rcIcon.y += speedIcon * Time.deltaTime;
                 // Overshoot snaps to the target so the resting place is exact whatever the frame
@@ -111,7 +111,7 @@ public class SocreUI : MonoBehaviour
                     isIcon = false;
                 }
             }
-            if (isChen)
+            if (isChen && Event.current.type == EventType.Repaint)
             {
                 rcChen.x += speedChen * Time.deltaTime;
                 if (rcChen.x < EPosChen.x)

@@ -111,8 +111,11 @@ namespace UnityEngine
 				if (Live(mb)) StepRoutines(mb);
 			foreach (MonoBehaviour mb in Behaviours())
 				if (Live(mb) && mb.enabled && mb.started) Call(mb, "LateUpdate", null, false);
-			foreach (MonoBehaviour mb in Behaviours())
-				if (Live(mb) && mb.enabled && mb.started) Call(mb, "OnGUI", null, false);
+			foreach (EventType pass in new[] { EventType.Layout, EventType.Repaint }) {
+				Event.current.type = pass;
+				foreach (MonoBehaviour mb in Behaviours())
+					if (Live(mb) && mb.enabled && mb.started && (mb.useGUILayout || pass == EventType.Repaint)) Call(mb, "OnGUI", null, false);
+			}
 			foreach (MonoBehaviour mb in Behaviours())
 				if (Live(mb) && mb.enabled && mb.started && mb.GetComponent<Camera>() != null)
 					Call(mb, "OnRenderImage", new object[] { new RenderTexture(), new RenderTexture() }, false);

@@ -1,5 +1,6 @@
 // Stand-in for the engine's immediate-mode GUI: controls answer the start's click or typing in the frame
 // they are drawn, and every label, button, texture and text a frame draws is kept for the start to print.
+// Each frame calls OnGUI for a layout event, then for a repaint event, which answers clicks and draws.
 using System;
 using System.Collections.Generic;
 
@@ -8,6 +9,15 @@ namespace UnityEngine
 	public enum ScaleMode { StretchToFill, ScaleAndCrop, ScaleToFit }
 	public enum TextAnchor { UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight }
 	public enum FontStyle { Normal, Bold, Italic, BoldAndItalic }
+
+	public enum EventType { Layout, Repaint }
+
+	/// <summary>The event that the running OnGUI call handles.</summary>
+	public class Event
+	{
+		public static Event current = new Event();
+		public EventType type = EventType.Repaint;
+	}
 
 	public class GUIStyleState
 	{
@@ -74,8 +84,9 @@ namespace UnityEngine
 		static string pendingText;
 
 		static string Name(Texture t) { return t == null ? "(none)" : "[" + (t.name ?? "texture") + "]"; }
-		static void Keep(string kind, Rect r, string what) { drawing.Add(kind + " " + r + " " + what); }
-		static bool Clicked(Rect r) { return click.HasValue && r.Contains(click.Value); }
+		static bool Repainting { get { return Event.current.type == EventType.Repaint; } }
+		static void Keep(string kind, Rect r, string what) { if (Repainting) drawing.Add(kind + " " + r + " " + what); }
+		static bool Clicked(Rect r) { return Repainting && click.HasValue && r.Contains(click.Value); }
 
 		public static bool Button(Rect r, string text) { return Button(r, text, skin.button); }
 		public static bool Button(Rect r, string text, GUIStyle style)
