@@ -1,7 +1,5 @@
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
-using UnityScript.Lang;
 
 [Serializable]
 public class ConfigFile
@@ -28,7 +26,7 @@ public class ConfigFile
 				// A repeated section header merges into the existing table instead of replacing
 				// it.
 				section_contents = m_data[section] as System.Collections.Hashtable;
-				if (RuntimeServices.EqualityOperator(section_contents, null)) { 
+				if (section_contents == null) { 
 					section_contents = new System.Collections.Hashtable(); 
 					m_data.Add(section, section_contents);
 				}
@@ -68,10 +66,10 @@ public class ConfigFile
 	public virtual string GetSetting (string _key, string _section)
 	{
 		string result;
-		if (RuntimeServices.EqualityOperator(m_data, null)) result = string.Empty;
+		if (m_data == null) result = string.Empty;
 		else {
 			System.Collections.Hashtable section = (m_data[_section] as System.Collections.Hashtable);
-			result = RuntimeServices.EqualityOperator(section, null) ? string.Empty : (!section.ContainsKey(_key) ? string.Empty : section[_key] as string);
+			result = section == null ? string.Empty : (!section.ContainsKey(_key) ? string.Empty : section[_key] as string);
 		}
 		return result;
 	}
@@ -83,10 +81,10 @@ public class ConfigFile
 	public virtual string[] GetKeys (string _section)
 	{
 		string[] result;
-		if (RuntimeServices.EqualityOperator(m_data, null)) result = null;
+		if (m_data == null) result = null;
 		else {
 			System.Collections.Hashtable section = (m_data[_section] as System.Collections.Hashtable);
-			if (RuntimeServices.EqualityOperator(section, null)) result = null;
+			if (section == null) result = null;
 			else {
 				UnityScript.Lang.Array array = new UnityScript.Lang.Array();
 				System.Collections.IEnumerator enumerator = ((System.Collections.IEnumerable)(section.Keys)).GetEnumerator();
@@ -103,10 +101,10 @@ public class ConfigFile
 	public virtual string[] GetValues (string _section)
 	{
 		string[] result;
-		if (RuntimeServices.EqualityOperator(m_data, null)) result = null; 
+		if (m_data == null) result = null; 
 		else {
 			System.Collections.Hashtable section = (m_data[_section] as System.Collections.Hashtable);
-			if (RuntimeServices.EqualityOperator(section, null)) result = null; 
+			if (section == null) result = null; 
 			else {
 				UnityScript.Lang.Array array = new UnityScript.Lang.Array();
 				System.Collections.IEnumerator enumerator = ((System.Collections.IEnumerable)(section.Values)).GetEnumerator();

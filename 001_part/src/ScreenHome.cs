@@ -1,5 +1,4 @@
 using UnityEngine;
-using Boo.Lang.Runtime;
 
 [System.Serializable]
 public class ScreenHome : MonoBehaviour {
@@ -119,8 +118,8 @@ public class ScreenHome : MonoBehaviour {
 		UIUtil.DrawBGTexAs4G("Options");
 		// Builds names such as "SoundOn" / "SoundOff". Matching textures must exist under
 		// Resources/Textures/UI.
-		var _iconImg = RuntimeServices.op_Addition("Sound", (!GameSetting.bSoundOn) ? "Off" : "On");
-		var _icon = Resources.Load(RuntimeServices.op_Addition("Textures/UI/",_iconImg), typeof(Texture2D)) as Texture2D;
+		var _iconImg = "Sound" + ((!GameSetting.bSoundOn) ? "Off" : "On");
+		var _icon = Resources.Load("Textures/UI/" + _iconImg, typeof(Texture2D)) as Texture2D;
 		
 		if ( UIUtil.Button( new Rect(130.0f, 250.0f, 100.0f, 100.0f), GUIAlign.Bottom, GUIAlign.Center, _icon, _icon ) ) {
 			Util.PlaySound("sfxBtnDown", false);
@@ -130,8 +129,8 @@ public class ScreenHome : MonoBehaviour {
 			AudioListener.volume = ((GameSetting.bSoundOn) ? 1 : 0);
 		}
 		
-		_iconImg = RuntimeServices.op_Addition("Music", (!GameSetting.bMusicOn) ? "Off" : "On");
-		_icon = Resources.Load(RuntimeServices.op_Addition("Textures/UI/",_iconImg), typeof(Texture2D)) as Texture2D;
+		_iconImg = "Music" + ((!GameSetting.bMusicOn) ? "Off" : "On");
+		_icon = Resources.Load("Textures/UI/" + _iconImg, typeof(Texture2D)) as Texture2D;
 			
 		if ( UIUtil.Button( new Rect(270.0f, 250.0f, 100.0f, 100.0f), GUIAlign.Bottom, GUIAlign.Center, _icon, _icon ) ) { 
 			Util.PlaySound("sfxBtnDown", false);
