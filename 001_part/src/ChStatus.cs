@@ -60,8 +60,7 @@ public partial class ChStatus : MonoBehaviour
 	
 	public virtual void _playerAlpha (bool bEnable)
 	{
-		GameObject[] centerMass = null;
-		centerMass = GameObject.FindGameObjectsWithTag("Body");
+		GameObject[] bodies = GameObject.FindGameObjectsWithTag("Body");
 		
 		Shader sh = null;
 		
@@ -70,6 +69,6 @@ public partial class ChStatus : MonoBehaviour
 		if (!bEnable) sh = Shader.Find("Diffuse");
 		else sh = Shader.Find("Particles/Additive");
 		
-		foreach (GameObject body in centerMass) body.GetComponent<Renderer>().material.shader = sh;
+		foreach (GameObject body in bodies) body.GetComponent<Renderer>().material.shader = sh;
 	}
 }

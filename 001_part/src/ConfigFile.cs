@@ -9,19 +9,19 @@ public class ConfigFile
 	private ConfigFile(TextAsset _data)
 	{
 		m_data = new System.Collections.Hashtable();
-		int id = default(int);
+		int id = 0;
 		string section = null;
 		System.Collections.Hashtable section_contents = null;
 		// Only '\n' splits lines, so with CRLF files a trailing '\r' remains on each line and on
 		// each value.
-		string[] lines = (_data.text).Split(new char[]{('\n')});
+		string[] lines = _data.text.Split(new char[]{'\n'});
 		foreach (string line in lines) {
 			// Empty lines and lines starting with '#' or '@' are skipped.
 			if (line.Length <= 0 || line[0] == '#' || line[0] == '@')  {
 				continue;
 			}
 			if (line[0] == '[' && line[line.Length - 1] == ']') {
-				section = line.Substring(1, (line.Length - 2));
+				section = line.Substring(1, line.Length - 2);
 				
 				// A repeated section header merges into the existing table instead of replacing
 				// it.
@@ -87,7 +87,7 @@ public class ConfigFile
 			if (section == null) result = null;
 			else {
 				UnityScript.Lang.Array array = new UnityScript.Lang.Array();
-				System.Collections.IEnumerator enumerator = ((System.Collections.IEnumerable)(section.Keys)).GetEnumerator();
+				System.Collections.IEnumerator enumerator = section.Keys.GetEnumerator();
 				while (enumerator.MoveNext()) array.Add(enumerator.Current);
 				result = array.ToBuiltin(typeof(string)) as string[];
 			}
@@ -107,7 +107,7 @@ public class ConfigFile
 			if (section == null) result = null; 
 			else {
 				UnityScript.Lang.Array array = new UnityScript.Lang.Array();
-				System.Collections.IEnumerator enumerator = ((System.Collections.IEnumerable)(section.Values)).GetEnumerator();
+				System.Collections.IEnumerator enumerator = section.Values.GetEnumerator();
 				while (enumerator.MoveNext()) array.Add(enumerator.Current);
 				result = array.ToBuiltin(typeof(string)) as string[];
 			}

@@ -33,11 +33,9 @@ public class MsgQueue
 	
 	public virtual void Update ()
 	{
-		int n;
-		n = default(int);
 		// At most one due message is sent per Update call. The break also keeps the loop from
 		// skipping the item shifted into slot n.
-		for (; n < queue.length; n++) {
+		for (int n = 0; n < queue.length; n++) {
 			MsgElement e = (queue[n] as MsgElement);
 			if (Time.time - e.startTm > e.delayTm) {
 				e.dst.SendMessage(e.msg, e.param);

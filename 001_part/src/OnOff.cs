@@ -47,7 +47,7 @@ public class OnOff
 		else{
 			// The first _impulse seconds are "on", the next ones "off". For example, impulse 0.5
 			// at 1.2 seconds gives floor 2, so the state is on.
-			bool bOn = ((int)Mathf.FloorToInt((Time.time - m_bStartedTm) / m_fNeedImpulse) % 2 == 0);
+			bool bOn = (Mathf.FloorToInt((Time.time - m_bStartedTm) / m_fNeedImpulse) % 2 == 0);
 			m_bStateChanged = (m_bOn != bOn);
 			m_bOn = bOn;
 		}

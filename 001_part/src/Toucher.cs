@@ -75,10 +75,8 @@ public class Toucher
 		m_untouched = false;
 		
 		UpdatePhoneTouch();
-		var b1 = Input.GetMouseButton(0);
-		if (!b1) b1 = m_phoneTouched;
-		bool bDown;
-		bDown = b1;
+		bool bDown = Input.GetMouseButton(0);
+		if (!bDown) bDown = m_phoneTouched;
 		if (bDown) {
 			m_oldPos = m_newPos;
 			// Touch takes priority over the mouse position.

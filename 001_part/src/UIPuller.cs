@@ -24,14 +24,12 @@ public class UIPuller
 	
 	public virtual void Init (Rect _rcClient, int _itemCntInPage, int _allItemCnt, int _curItem)
 	{
-		UIPuller self = this;
 		m_rcClient = _rcClient;
 		m_nItemCntInPage = _itemCntInPage;
 		m_nAllItemCnt = _allItemCnt;
 		// Scrolls so that _curItem (counted from 1) sits at the left edge, clamped to the allowed
 		// range.
-		m_camPos = self.
-				_normaliseCornerPos(m_rcClient.width/m_nItemCntInPage*(_curItem - 1));
+		m_camPos = _normaliseCornerPos(m_rcClient.width/m_nItemCntInPage*(_curItem - 1));
 		
 		m_ptMouseBegin = Vector3.zero;
 		m_camPosBegin = 0;
@@ -47,7 +45,6 @@ public class UIPuller
 	
 	public virtual void Update ()
 	{
-		UIPuller self = this;
 		if (Toucher.IsTouched()) {
 			Vector2 pos = Toucher.GetPos();
 			// A drag only starts when the press falls inside the client rectangle.
@@ -71,7 +68,7 @@ public class UIPuller
 		}else if (m_mouseBtnDown) {
 			float offsetX = m_ptMouseBegin.x - Toucher.GetPos().x;
 			m_camPos = m_camPosBegin + offsetX;
-			m_camPos = self._normaliseCornerPos(m_camPos);
+			m_camPos = _normaliseCornerPos(m_camPos);
 			// Movements of about two units or less still count as taps, not scrolls.
 			if (Mathf.Abs(offsetX) > 2.01f) m_moving = true;
 		}
@@ -94,8 +91,7 @@ public class UIPuller
 	{
 		// The maximum left position is the width of all items past the first page. With fewer
 		// items than a page, this is 0.
-		float m = (m_rcClient.width/m_nItemCntInPage)*(Mathf.Max(0, (m_nAllItemCnt - m_nItemCntInPage)));
-		float n = 0;
-		return Mathf.Clamp(cornerPos, n, m);
+		float maxPos = (m_rcClient.width/m_nItemCntInPage)*(Mathf.Max(0, (m_nAllItemCnt - m_nItemCntInPage)));
+		return Mathf.Clamp(cornerPos, 0, maxPos);
 	}
 }

@@ -370,7 +370,7 @@ public class UIUtil
 		// the digit count pads with leading zeros, so 5 prints as "05".
 		int rem = Mathf.RoundToInt((_num - fTemp) * Mathf.Pow(10, _need_float_digit));
 		width += (int)_PrintInteger((int)(rcDotDst.x + rcDotDst.width), _y, rem, _fontTypes, _need_float_digit);
-		return (int)_x + width;
+		return _x + width;
 	}
 	/// <summary>
 	/// 텍스쳐에서 숫자만 아틀라스로 긁어 온다.

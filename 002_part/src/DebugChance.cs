@@ -46,7 +46,7 @@ public class DebugChance : MonoBehaviour {
 	int getInt(string str){
 		int n=0;
 		for(int i=0;i<str.Length;i++){
-			int num=(int)(str[i]-'0');
+			int num=str[i]-'0';
 			n*=10;
 			n+=num;
 		}

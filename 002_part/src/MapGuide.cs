@@ -116,7 +116,7 @@ public class MapGuide : MonoBehaviour
     {
         // 20% urgent while both kinds remain; otherwise the type is forced to whichever kind is
         // left.
-        NormalOrUrgent = Random.value < 0.8f ? false : true;
+        NormalOrUrgent = Random.value >= 0.8f;
         if (normal > 0 || urgent > 0)
         {
             if (normal > 0 && urgent > 0)
@@ -173,7 +173,7 @@ public class MapGuide : MonoBehaviour
     {
         // The int Random.Range excludes the max, so 0 to 2 turns are added. The whole sequence is
         // rerolled, while nowPos and timeLimit are kept.
-        correctDir = new DIRECTION[correctDir.Length + (int)Random.Range(0, 3)];
+        correctDir = new DIRECTION[correctDir.Length + Random.Range(0, 3)];
         for (int i = 0; i < correctDir.Length; i++)
         {
             if (Random.Range(0.0f, 1.0f) < 0.5)

@@ -123,12 +123,12 @@ public class Tile
             if (coinCout > 0 || MapCreate.coinChance > value)//一大段连续随机产生硬币 
             {
                 //产生硬币
-                propANDobs[(int)propNum].transform = (MonoBehaviour.Instantiate(MapCreate.emptyObject, transform.position, MapCreate.coin.transform.rotation) as GameObject).transform;
+                propANDobs[propNum].transform = (MonoBehaviour.Instantiate(MapCreate.emptyObject, transform.position, MapCreate.coin.transform.rotation) as GameObject).transform;
 
-                propANDobs[(int)propNum].transform.Translate(Vector3.right * w, Space.World);
+                propANDobs[propNum].transform.Translate(Vector3.right * w, Space.World);
                 // For piece 7 (start 0.6, growth 0.32), w = -4 gives 0.6 and w = 3 gives 0.6 +
                 // 0.32 * 7 = 2.84.
-                propANDobs[(int)propNum].transform.Translate(new Vector3(0, StartY + growth * (4 + w), 0), Space.World);
+                propANDobs[propNum].transform.Translate(new Vector3(0, StartY + growth * (4 + w), 0), Space.World);
                 // A run reuses l for 1 + coinCout steps and is cut off at w = 3; it never spans
                 // two pieces.
                 if (coinCout > 0)
@@ -139,13 +139,13 @@ public class Tile
                     l = (int)UnityEngine.Random.Range(MapCreate.LRrange.x, MapCreate.LRrange.y);
                     coinCout = (int)UnityEngine.Random.Range(MapCreate.coinCountRange.x, MapCreate.coinCountRange.y);
                 }
-                propANDobs[(int)propNum].transform.Translate(Vector3.forward * l, Space.World);
-                propANDobs[(int)propNum].transform.parent = transform;//自动生成硬币与道片同步自动销毁
+                propANDobs[propNum].transform.Translate(Vector3.forward * l, Space.World);
+                propANDobs[propNum].transform.parent = transform;//自动生成硬币与道片同步自动销毁
 
 
-                propANDobs[(int)propNum].type = ITEMTYPE.COIN;
+                propANDobs[propNum].type = ITEMTYPE.COIN;
                 show = false;
-                propANDobs[(int)propNum].transform.parent = transform;
+                propANDobs[propNum].transform.parent = transform;
 
                 propNum++;
             }
@@ -159,14 +159,14 @@ public class Tile
                     //产生道具
 
 
-                    propANDobs[(int)propNum].transform = (MonoBehaviour.Instantiate(MapCreate.emptyObject, transform.position, MapCreate.prop[M].transform.rotation) as GameObject).transform;
+                    propANDobs[propNum].transform = (MonoBehaviour.Instantiate(MapCreate.emptyObject, transform.position, MapCreate.prop[M].transform.rotation) as GameObject).transform;
 
-                    propANDobs[(int)propNum].transform.Translate(Vector3.right * w, Space.World);
-                    propANDobs[(int)propNum].transform.Translate(new Vector3(0, StartY + growth * (4 + w), 0), Space.World);
+                    propANDobs[propNum].transform.Translate(Vector3.right * w, Space.World);
+                    propANDobs[propNum].transform.Translate(new Vector3(0, StartY + growth * (4 + w), 0), Space.World);
 
-                    propANDobs[(int)propNum].recordIndex = M;
-                    propANDobs[(int)propNum].type = ITEMTYPE.PROP;
-                    propANDobs[(int)propNum].transform.parent = transform;
+                    propANDobs[propNum].recordIndex = M;
+                    propANDobs[propNum].type = ITEMTYPE.PROP;
+                    propANDobs[propNum].transform.parent = transform;
 
                     propNum++;
                 }
@@ -184,16 +184,16 @@ public class Tile
                         //产生障碍物
 
 
-                        propANDobs[(int)propNum].transform = (MonoBehaviour.Instantiate(MapCreate.emptyObject, transform.position, MapCreate.obstacle[l2].transform.rotation) as GameObject).transform;
+                        propANDobs[propNum].transform = (MonoBehaviour.Instantiate(MapCreate.emptyObject, transform.position, MapCreate.obstacle[l2].transform.rotation) as GameObject).transform;
 
-                        propANDobs[(int)propNum].transform.Translate(Vector3.right * w, Space.World);
-                        propANDobs[(int)propNum].transform.Translate(new Vector3(0, StartY + growth * (4 + w), 0), Space.World);
+                        propANDobs[propNum].transform.Translate(Vector3.right * w, Space.World);
+                        propANDobs[propNum].transform.Translate(new Vector3(0, StartY + growth * (4 + w), 0), Space.World);
                         // Obstacles spread half a unit wider on each side than coin offsets.
-                        propANDobs[(int)propNum].transform.Translate(Vector3.forward * UnityEngine.Random.Range(MapCreate.LRrange.x - 0.5f, MapCreate.LRrange.y + 0.5f), Space.World);
+                        propANDobs[propNum].transform.Translate(Vector3.forward * UnityEngine.Random.Range(MapCreate.LRrange.x - 0.5f, MapCreate.LRrange.y + 0.5f), Space.World);
 
-                        propANDobs[(int)propNum].recordIndex = l2;
-                        propANDobs[(int)propNum].type = ITEMTYPE.OBSTACLE;
-                        propANDobs[(int)propNum].transform.parent = transform;
+                        propANDobs[propNum].recordIndex = l2;
+                        propANDobs[propNum].type = ITEMTYPE.OBSTACLE;
+                        propANDobs[propNum].transform.parent = transform;
 
                         propNum++;
                     }

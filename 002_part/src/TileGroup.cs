@@ -102,7 +102,7 @@ public class TileGroup
         // 20 and the turn at 24.
         produceRoadTile(back, backLen - 1, pos);
         if (back[0].transform == null) Debug.Log("null");
-        pos.x += tileLen * (float)backLen;
+        pos.x += tileLen * backLen;
 
         randomTileGroupType(backLen - 1, pos);//随机大转
 
@@ -698,9 +698,9 @@ public class TileGroup
         }
         // For tileLen 4, this fires from just under 1.5 before the turn's centre to 4 past it on
         // the given axis.
-        if (XorZ == 'x' && temp.x <= tileLen * 1.0f && temp.x > -1.5f)
+        if (XorZ == 'x' && temp.x <= tileLen && temp.x > -1.5f)
             b = true;
-        else if (XorZ == 'z' && temp.z <= tileLen * 1.0f && temp.z > -1.5f)
+        else if (XorZ == 'z' && temp.z <= tileLen && temp.z > -1.5f)
             b = true;
         if (b)
             turn = false;

@@ -1,5 +1,4 @@
 using UnityEngine;
-using System;
 
 public class UIRootExtend : MonoBehaviour {
 
@@ -15,8 +14,8 @@ public class UIRootExtend : MonoBehaviour {
 	void FixedUpdate(){
 		// Screens narrower than 640:960 keep 640 units of width; 1080x2160 gives a manualHeight of
 		// 1280.
-		if (Convert.ToSingle(Screen.height) / Screen.width > Convert.ToSingle(ManualHeight) / ManualWidth) {
-			_UIRoot.manualHeight = Mathf.RoundToInt((Convert.ToSingle(ManualWidth) / Screen.width)* Screen.height);
+		if ((float)Screen.height / Screen.width > (float)ManualHeight / ManualWidth) {
+			_UIRoot.manualHeight = Mathf.RoundToInt(((float)ManualWidth / Screen.width)* Screen.height);
 		} else {
 			_UIRoot.manualHeight = ManualHeight;
 		}
