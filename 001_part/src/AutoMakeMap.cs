@@ -7,7 +7,7 @@ public class AutoMakeMap : MonoBehaviour {
 	private GameObject m_nextMap = null;
 	private GameObject m_prefab;
 	private GameObject m_startMap;
-	private System.String[] m_sMapStr = new System.String[14];
+	private System.String[] m_sMapStr = new System.String[(int)MapType.MaxCount];
 	private int m_index;
 	
 	protected MapType m_curMapType;

@@ -7,7 +7,7 @@ public class Scene : MonoBehaviour {
 	public MsgQueue m_msgQueue = null;
 	
 	public virtual void Start () {
-		Screen.sleepTimeout = -1;
+		Screen.sleepTimeout = SleepTimeout.NeverSleep;
 		MD.Init();
 		GD.Load();
 		m_msgQueue = new MsgQueue();

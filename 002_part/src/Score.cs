@@ -55,8 +55,7 @@ public class Score : MonoBehaviour
         if (MapGuide.gameStatus== GameStatus.OVER && !isCalculate)
         {
             isCalculate = true;
-            // Slot 1 of the inventory is taken as the coin count.
-            coinNum = PlayerStatus.inventory[1];
+            coinNum = PlayerStatus.inventory[(int)ITEMTYPE.COIN];
             StartCoroutine(calculateScore());
         }
     }
