@@ -86,7 +86,7 @@ public class MenuTests
 	[Fact]
 	public void LevelSelectShowsGradesAndStartsThePickedLevel()
 	{
-		SelectBarriUI.registerdBanners.Clear();
+		SelectBarriUI.registeredBanners.Clear();
 		Run run = new Run("SelectBarrier", "Barri0score=i:1\nBarri1score=i:5");
 		run.Do("frames 2");
 		string shown = run.Show();
@@ -125,7 +125,7 @@ public class MenuTests
 	[Fact]
 	public void LevelSelectWithAdsRemovedAsksNoAdsAndQuitGoesToPlayerChoice()
 	{
-		SelectBarriUI.registerdBanners.Clear();
+		SelectBarriUI.registeredBanners.Clear();
 		Run run = new Run("SelectBarrier", "CheckHideAdd=i:1");
 		run.Do("frames 2", "click 400 680");
 		Assert.Contains("scene loaded: ChosePlayer", Lines(run));
@@ -262,7 +262,7 @@ public class MenuTests
 	[Fact]
 	public void EscapePausesWithAdsAndResumeHidesTheBanner()
 	{
-		PauseUI.registerdBanners.Clear();
+		PauseUI.registeredBanners.Clear();
 		Run run = new Run("game", LongLevel);
 		run.Do("frames 3", "key Escape");
 		string shown = run.Show();

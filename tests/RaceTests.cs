@@ -198,10 +198,10 @@ public class RaceTests
 		run.Do("trigger Player Road_I_1/Rocket", "frames 60", "trigger Player Road_I_1/Magnet", "frames 60");
 		Assert.Equal(PickupType.Magnet, Status().GetCurItemType());
 		Assert.Equal("Diffuse", Shader());
-		Assert.InRange(Status().RemaingItemTimePercent(), 0.79f, 0.81f);
+		Assert.InRange(Status().RemainingItemTimePercent(), 0.79f, 0.81f);
 		run.Do("frames 250");
 		Assert.Equal(PickupType.None, Status().GetCurItemType());
-		Assert.Equal(0, Status().RemaingItemTimePercent());
+		Assert.Equal(0, Status().RemainingItemTimePercent());
 	}
 
 	// ---- 4. Road ----

@@ -38,7 +38,7 @@ public partial class ChStatus : MonoBehaviour
 	/// The result is between 0 and 1 while an item is active. allItemTime starts at 1 so the
 	/// division never hits zero.
 	/// </summary>
-	public virtual float RemaingItemTimePercent () { return remainingItemTime/allItemTime; }
+	public virtual float RemainingItemTimePercent () { return remainingItemTime/allItemTime; }
 	public virtual PickupType GetCurItemType () { return m_curItemType; }
 	
 	public virtual void AddItem (int numFound) { itemCount += numFound; }

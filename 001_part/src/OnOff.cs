@@ -8,7 +8,7 @@ public class OnOff
 	private float m_fNeedDuration;
 	private bool m_bOn;
 	private bool m_bPlaying;
-	private float m_bStartedTm;
+	private float m_fStartedTm;
 	private bool m_bStateChanged;
 	
 	public OnOff () {
@@ -22,7 +22,7 @@ public class OnOff
 		m_bPlaying = true;
 		m_fNeedImpulse = _impulse;
 		m_fNeedDuration = _duration;
-		m_bStartedTm = Time.time;
+		m_fStartedTm = Time.time;
 	}
 	
 	public virtual void Stop ()
@@ -42,12 +42,12 @@ public class OnOff
 		m_bStateChanged = false;
 		if (!m_bPlaying) return;
 		// A duration of 0 blinks until Stop is called.
-		if ((m_fNeedDuration != 0) && (Time.time - m_bStartedTm > m_fNeedDuration))
+		if ((m_fNeedDuration != 0) && (Time.time - m_fStartedTm > m_fNeedDuration))
 			Stop();
 		else{
 			// The first _impulse seconds are "on", the next ones "off". For example, impulse 0.5
 			// at 1.2 seconds gives floor 2, so the state is on.
-			bool bOn = (Mathf.FloorToInt((Time.time - m_bStartedTm) / m_fNeedImpulse) % 2 == 0);
+			bool bOn = (Mathf.FloorToInt((Time.time - m_fStartedTm) / m_fNeedImpulse) % 2 == 0);
 			m_bStateChanged = (m_bOn != bOn);
 			m_bOn = bOn;
 		}

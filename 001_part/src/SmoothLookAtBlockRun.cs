@@ -15,10 +15,10 @@ public class SmoothLookAtBlockRun : MonoBehaviour {
 	private bool	m_bFollowCh = false;
 	
 	
-	private float VIBRATE_DUARATION = 1.0f;
+	private float VIBRATE_DURATION = 1.0f;
 	private float VIBRATE_WIDTH = 0.3f;
 	private bool m_bVibrate = false;
-	private float m_vibratTm = 0.0f;
+	private float m_vibrateTm = 0.0f;
 	private Vector3 m_vVibrate = Vector3.zero;
 	
 	/// <summary>
@@ -28,12 +28,12 @@ public class SmoothLookAtBlockRun : MonoBehaviour {
 	public virtual void Update () {
 		if (m_bPlayerDead)
 		{
-			if(m_vibratTm > 0){
-				m_vibratTm = Mathf.Max (0, m_vibratTm - Time.deltaTime);	
+			if(m_vibrateTm > 0){
+				m_vibrateTm = Mathf.Max (0, m_vibrateTm - Time.deltaTime);	
 				if(m_bVibrate){
-					// t starts near 1 and falls to 0 over VIBRATE_DUARATION seconds, so the shake
+					// t starts near 1 and falls to 0 over VIBRATE_DURATION seconds, so the shake
 					// size fades out.
-					float t = Util.Smooth(m_vibratTm/VIBRATE_DUARATION);
+					float t = Util.Smooth(m_vibrateTm/VIBRATE_DURATION);
 	
 					// With a factor of 0 the cosine is always 1, so x moves one way only, by
 					// VIBRATE_WIDTH*t*0.7 (0.21 at t = 1).
@@ -77,10 +77,10 @@ public class SmoothLookAtBlockRun : MonoBehaviour {
     	var _newDir = target.position + target.forward*3;
     	// Rotates the shake offset into the view frame, so x and y shake across the screen, not
     	// along the world axes.
-    	var _ranRot = Quaternion.LookRotation (_newDir - _dstPos)*m_vVibrate;
+    	var _shakeOffset = Quaternion.LookRotation (_newDir - _dstPos)*m_vVibrate;
     	
-		transform.position = _dstPos + _ranRot;
-		transform.LookAt(_newDir + _ranRot);
+		transform.position = _dstPos + _shakeOffset;
+		transform.LookAt(_newDir + _shakeOffset);
 		
 		var _tempPos = transform.position;
 		// The height is forced to CAM_HEIGHT after LookAt. The final view can tilt a little from
@@ -103,7 +103,7 @@ public class SmoothLookAtBlockRun : MonoBehaviour {
 	
 	public virtual void msgDead () { 
 		m_bPlayerDead = true;
-		m_vibratTm = VIBRATE_DUARATION;
+		m_vibrateTm = VIBRATE_DURATION;
 		m_bVibrate = true;
 	}
 	

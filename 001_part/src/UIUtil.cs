@@ -402,27 +402,27 @@ public class UIUtil
 		rcDest.y = _y * SCR_Y_RATE;
 
 		Rect rcSrc;
-		int divider;
+		int digit;
 
 		for (int i = 0; i < cnt; i++)
 		{
 			// Picks the digit at position i from the left: 1234 with cnt 4 and i 1 gives 1234 /
 			// 100 = 12, and 12 % 10 = 2.
-			divider = (int)(_num / Mathf.Pow(10, cnt - i - 1));
-			divider %= 10;
+			digit = (int)(_num / Mathf.Pow(10, cnt - i - 1));
+			digit %= 10;
 			rcSrc = new Rect();
 
 			// A _fontTypes outside 1..5 leaves an empty source rect, so that glyph has zero width.
 			if (_fontTypes == 1)
-				rcSrc = numRC_f1[divider];
+				rcSrc = numRC_f1[digit];
 			else if (_fontTypes == 2)
-				rcSrc = numRC_f2[divider];
+				rcSrc = numRC_f2[digit];
 			else if (_fontTypes == 3)
-				rcSrc = numRC_f3[divider];
+				rcSrc = numRC_f3[digit];
 			else if (_fontTypes == 4)
-				rcSrc = numRC_f4[divider];
+				rcSrc = numRC_f4[digit];
 			else if (_fontTypes == 5)
-				rcSrc = numRC_f5[divider];
+				rcSrc = numRC_f5[digit];
 
 			rcDest.width = rcSrc.width * SCR_Y_RATE;
 			rcDest.height = rcSrc.height * SCR_Y_RATE;
@@ -580,18 +580,18 @@ public class UIUtil
 		if (iLen <= 0)
 			iLen = (_num != 0) ? (int)(Mathf.Log10(_num) + 1) : 1;
 
-		int wholeNum;
+		int digit;
 		Rect rc, rcDst;
 
 		for (int n = 0; n < iLen; n++)
 		{
-			wholeNum = (int)(_num / Mathf.Pow(10, iLen - n - 1));
-			wholeNum %= 10;
+			digit = (int)(_num / Mathf.Pow(10, iLen - n - 1));
+			digit %= 10;
 
 			rc = digitRect;
 			// The atlas has 50x64 cells, with the digit picking the column and _style the row.
 			// Digit 7 in style 2 reads (350, 128, 50, 64).
-			rc.x += digitRect.width * wholeNum;
+			rc.x += digitRect.width * digit;
 			rc.y += digitRect.height * _style;
 
 			rcDst = _rcOneDigit;

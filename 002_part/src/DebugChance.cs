@@ -10,7 +10,7 @@ public class DebugChance : MonoBehaviour {
 	int urgent;
 	float StepLimitX;
 	float StepLimitY;
-	float timeLenght;
+	float timeLength;
 	float coinChance;
 	float propChance0;
 	float propChance1;
@@ -22,7 +22,7 @@ public class DebugChance : MonoBehaviour {
 	string strurgent;
 	string strStepLimitX;
 	string strStepLimitY;
-	string strtimeLenght;
+	string strtimeLength;
 	string strcoinChance;
 	string strpropChance0;
 	string strpropChance1;
@@ -30,12 +30,12 @@ public class DebugChance : MonoBehaviour {
 	string strobstacleChance0;
 	string strobstacleChance1;
 	float width;
-	float heigh;
+	float height;
 	bool show;
 	// Use this for initialization
 	void Start () {
 		 width = Screen.width;
-    	 heigh = Screen.height;
+    	 height = Screen.height;
 		 barri=0;
 		 show=false;
 	}
@@ -53,29 +53,29 @@ public class DebugChance : MonoBehaviour {
 		return n;
 	}
 	void OnGUI() {
-		strbarri=GUI.TextField(new Rect(width * 0.01f, heigh * 0.01f, width * 0.2f, heigh * 0.1f),strbarri);
+		strbarri=GUI.TextField(new Rect(width * 0.01f, height * 0.01f, width * 0.2f, height * 0.1f),strbarri);
 		// The show button goes away once pressed, so the level number is read only once per visit
 		// to this screen.
-		if (!show&&GUI.Button(new Rect(width * 0.21f, heigh * 0.01f, width * 0.2f, heigh * 0.2f),"show")) {
+		if (!show&&GUI.Button(new Rect(width * 0.21f, height * 0.01f, width * 0.2f, height * 0.2f),"show")) {
 			show=true;
 			barri=getInt(strbarri);
 			getInit();
         }
 		if(show){
-			strnormal=GUI.TextField(new Rect(width * 0.01f, heigh * 0.15f, width * 0.2f, heigh * 0.1f),strnormal);
-			strurgent=GUI.TextField(new Rect(width * 0.5f, heigh * 0.15f, width * 0.2f, heigh * 0.1f),strurgent);
-			strStepLimitX=GUI.TextField(new Rect(width * 0.01f, heigh * 0.25f, width * 0.2f, heigh * 0.1f),strStepLimitX);
-			strStepLimitY=GUI.TextField(new Rect(width * 0.5f, heigh * 0.25f, width * 0.2f, heigh * 0.1f),strStepLimitY);
-			strtimeLenght=GUI.TextField(new Rect(width * 0.8f, heigh * 0.25f, width * 0.2f, heigh * 0.1f),strtimeLenght);
+			strnormal=GUI.TextField(new Rect(width * 0.01f, height * 0.15f, width * 0.2f, height * 0.1f),strnormal);
+			strurgent=GUI.TextField(new Rect(width * 0.5f, height * 0.15f, width * 0.2f, height * 0.1f),strurgent);
+			strStepLimitX=GUI.TextField(new Rect(width * 0.01f, height * 0.25f, width * 0.2f, height * 0.1f),strStepLimitX);
+			strStepLimitY=GUI.TextField(new Rect(width * 0.5f, height * 0.25f, width * 0.2f, height * 0.1f),strStepLimitY);
+			strtimeLength=GUI.TextField(new Rect(width * 0.8f, height * 0.25f, width * 0.2f, height * 0.1f),strtimeLength);
 			
 
-			strcoinChance=GUI.TextField(new Rect(width * 0.01f, heigh * 0.42f, width * 0.2f, heigh * 0.15f),strcoinChance);
-			strobstacleChance0=GUI.TextField(new Rect(width * 0.5f, heigh * 0.42f, width * 0.2f, heigh * 0.15f),strobstacleChance0);
-			strobstacleChance1=GUI.TextField(new Rect(width * 0.8f, heigh * 0.42f, width * 0.2f, heigh * 0.15f),strobstacleChance1);
-			strpropChance0=GUI.TextField(new Rect(width * 0.01f, heigh * 0.67f, width * 0.2f, heigh * 0.15f),strpropChance0);
-			strpropChance1=GUI.TextField(new Rect(width * 0.5f, heigh * 0.67f, width * 0.2f, heigh * 0.15f),strpropChance1);
-			strpropChance2=GUI.TextField(new Rect(width * 0.8f, heigh * 0.67f, width * 0.2f, heigh * 0.15f),strpropChance2);
-			if (GUI.Button(new Rect(width * 0.01f, heigh * 0.8f, width * 0.2f, heigh * 0.1f),"save")) {
+			strcoinChance=GUI.TextField(new Rect(width * 0.01f, height * 0.42f, width * 0.2f, height * 0.15f),strcoinChance);
+			strobstacleChance0=GUI.TextField(new Rect(width * 0.5f, height * 0.42f, width * 0.2f, height * 0.15f),strobstacleChance0);
+			strobstacleChance1=GUI.TextField(new Rect(width * 0.8f, height * 0.42f, width * 0.2f, height * 0.15f),strobstacleChance1);
+			strpropChance0=GUI.TextField(new Rect(width * 0.01f, height * 0.67f, width * 0.2f, height * 0.15f),strpropChance0);
+			strpropChance1=GUI.TextField(new Rect(width * 0.5f, height * 0.67f, width * 0.2f, height * 0.15f),strpropChance1);
+			strpropChance2=GUI.TextField(new Rect(width * 0.8f, height * 0.67f, width * 0.2f, height * 0.15f),strpropChance2);
+			if (GUI.Button(new Rect(width * 0.01f, height * 0.8f, width * 0.2f, height * 0.1f),"save")) {
 				save();
         }
 		}
@@ -87,7 +87,7 @@ public class DebugChance : MonoBehaviour {
 		StepLimitY=PlayerPrefs.GetFloat("Barri"+barri+"StepLimitY")*1000;
 		normal=PlayerPrefs.GetInt("Barri"+barri+"Normal")*1000;
 		urgent=PlayerPrefs.GetInt("Barri"+barri+"Urgent")*1000;
-		timeLenght=PlayerPrefs.GetFloat("Barri"+barri+"timeLenght")*1000;
+		timeLength=PlayerPrefs.GetFloat("Barri"+barri+"timeLenght")*1000;
 		coinChance=PlayerPrefs.GetFloat("Barri"+barri+"coinChance")*1000;
 		propChance0=PlayerPrefs.GetFloat("Barri"+barri+"propChance0")*1000;
 		propChance1=PlayerPrefs.GetFloat("Barri"+barri+"propChance1")*1000;
@@ -98,7 +98,7 @@ public class DebugChance : MonoBehaviour {
 	strurgent=urgent.ToString();
 	strStepLimitX=StepLimitX.ToString();
 	strStepLimitY=StepLimitY.ToString();
-	strtimeLenght=timeLenght.ToString();
+	strtimeLength=timeLength.ToString();
 	strcoinChance=coinChance.ToString();
 	strpropChance0=propChance0.ToString();
 	strpropChance1=propChance1.ToString();
@@ -113,7 +113,7 @@ public class DebugChance : MonoBehaviour {
 		// Integer division: a typed 3500 is saved as 3.
 		normal=getInt(strnormal)/1000;
 		urgent=getInt(strurgent)/1000;
-		timeLenght=getInt(strtimeLenght)/1000f;
+		timeLength=getInt(strtimeLength)/1000f;
 		coinChance=getInt(strcoinChance)/1000f;
 		propChance0=getInt(strpropChance0)/1000f;
 		propChance1=getInt(strpropChance1)/1000f;
@@ -124,7 +124,7 @@ public class DebugChance : MonoBehaviour {
     PlayerPrefs.SetInt ("Barri" + barri + "Urgent", urgent);
     PlayerPrefs.SetFloat ("Barri" + barri + "StepLimitX", StepLimitX);
     PlayerPrefs.SetFloat ("Barri" + barri + "StepLimitY", StepLimitY);
-		PlayerPrefs.SetFloat ("Barri" + barri + "timeLenght", timeLenght);
+		PlayerPrefs.SetFloat ("Barri" + barri + "timeLenght", timeLength);
 		
     PlayerPrefs.SetFloat ("Barri" + barri + "coinChance", coinChance);
 		PlayerPrefs.SetFloat ("Barri" + barri + "propChance0", propChance0);

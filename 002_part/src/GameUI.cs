@@ -8,7 +8,7 @@ public class GameUI : MonoBehaviour
 {
 	public GUISkin skin;
 	private float width;        
-	private float heigh;
+	private float height;
 	public Texture2D letterNumTexture;			
 	private Rect rcLetterNum1;                  
 	private Rect rcLetterNum2;
@@ -19,7 +19,7 @@ public class GameUI : MonoBehaviour
 	private Rect rcNorOrUrg;
 
 	public Texture2D board;
-	private Rect rcBorad;
+	private Rect rcBoard;
 
 	private Rect rcBar;
 	private float numSize;
@@ -41,7 +41,7 @@ public class GameUI : MonoBehaviour
 	void Start()
 	{
 		width = Screen.width;
-		heigh = Screen.height;
+		height = Screen.height;
 		// Scale halves most widget sizes. For example, on a screen 1080 wide, numSize = 1080 * 0.1
 		// * 0.5 = 54 px.
 		scale = 0.5f;
@@ -49,22 +49,22 @@ public class GameUI : MonoBehaviour
 		isFail = false;
 		setRc = false;
 
-		speed = heigh * 0.01f;
+		speed = height * 0.01f;
 
-		rcLetterNum1 = new Rect(width * 0.01f, heigh * 0.01f * scale, width * 0.232f * scale, heigh * 0.095f * scale);
-		rcLetterNum2 = new Rect(rcLetterNum1.xMax, rcLetterNum1.yMin, width * 0.06f * scale, heigh * 0.095f * scale);
+		rcLetterNum1 = new Rect(width * 0.01f, height * 0.01f * scale, width * 0.232f * scale, height * 0.095f * scale);
+		rcLetterNum2 = new Rect(rcLetterNum1.xMax, rcLetterNum1.yMin, width * 0.06f * scale, height * 0.095f * scale);
 		letterNumStyle = skin.GetStyle("LETTERNUM");
 		letterNumStyle.fontSize = (int)(width * 0.12f * scale);
 
-		rcNorOrUrg = new Rect(width * 0.01f, heigh * 0.12f * scale, width * 0.26f * scale, heigh * 0.12f * scale);
+		rcNorOrUrg = new Rect(width * 0.01f, height * 0.12f * scale, width * 0.26f * scale, height * 0.12f * scale);
 
-		rcBorad = new Rect(width * 0.42f, 0, width * 0.15f * scale, width * 0.15f * scale);
-		rcBar = new Rect(width * 0.85f, heigh * 0.07f * scale, width * 0.1f * scale, width * 0.18f * scale);
+		rcBoard = new Rect(width * 0.42f, 0, width * 0.15f * scale, width * 0.15f * scale);
+		rcBar = new Rect(width * 0.85f, height * 0.07f * scale, width * 0.1f * scale, width * 0.18f * scale);
 		numSize = width * 0.1f * scale;
-		rcBorad.height = 3 * numSize;
+		rcBoard.height = 3 * numSize;
 	}
 
-	private void LetterNumLable()
+	private void LetterNumLabel()
 	{
 		GUI.Label(rcLetterNum1, letterNumTexture);
 		// Shows getLetterNum() + 1, so a zero-based count is displayed starting from 1.
@@ -102,10 +102,10 @@ public class GameUI : MonoBehaviour
 			len++;
 		}
 
-		rcBorad.x = rcTemp.x + numSize/2;
-		rcBorad.width = numSize * (len + 1);
+		rcBoard.x = rcTemp.x + numSize/2;
+		rcBoard.width = numSize * (len + 1);
 
-		GUI.DrawTexture(rcBorad, board);
+		GUI.DrawTexture(rcBoard, board);
 
 		// Draws the digits right to left from rcBar, least significant first. The num array needs
 		// textures for 0 to 9.
@@ -140,7 +140,7 @@ public class GameUI : MonoBehaviour
 		{
 			GUI.DrawTexture(rcFail, normalFail);
 		}
-		if(rcFail.yMax > heigh * 0.5f)
+		if(rcFail.yMax > height * 0.5f)
 		{
 			isFail = false;
 			setRc = false;
@@ -149,7 +149,7 @@ public class GameUI : MonoBehaviour
 
 	void OnGUI()
 	{
-		LetterNumLable();
+		LetterNumLabel();
 		showNormalOrUrgent();
 		ClockBar();
 		// The fail sign moves once a frame, on the repaint event.

@@ -406,7 +406,7 @@ public class MapCreate : MonoBehaviour
         return false;
     }
     //判断是否应该在地图加载最后一个指引盒子
-    public bool isReadyTrun(Vector3 playerpos)
+    public bool isReadyTurn(Vector3 playerpos)
     {
 
         playerPosition = playerpos;
@@ -414,14 +414,14 @@ public class MapCreate : MonoBehaviour
         {
             if (oldMap == map1.parent.gameObject)
             {
-                if (map1.isReadyTrun('x', playerPosition, mapMoveDirection))
+                if (map1.isReadyTurn('x', playerPosition, mapMoveDirection))
                 {
                     return true;
                 }
             }
             if (oldMap == map2.parent.gameObject)
             {
-                if (map2.isReadyTrun('x', playerPosition, mapMoveDirection))
+                if (map2.isReadyTurn('x', playerPosition, mapMoveDirection))
                 {
                     return true;
                 }
@@ -431,14 +431,14 @@ public class MapCreate : MonoBehaviour
         {
             if (oldMap == map1.parent.gameObject)
             {
-                if (map1.isReadyTrun('z', playerPosition, mapMoveDirection))
+                if (map1.isReadyTurn('z', playerPosition, mapMoveDirection))
                 {
                     return true;
                 }
             }
             if (oldMap == map2.parent.gameObject)
             {
-                if (map2.isReadyTrun('z', playerPosition, mapMoveDirection))
+                if (map2.isReadyTurn('z', playerPosition, mapMoveDirection))
                 {
                     return true;
                 }

@@ -18,7 +18,7 @@ public class MapGuide : MonoBehaviour
     private static int urgent;
     public static bool NormalOrUrgent;
     private static float timeLimit;       //用于记录该黑白序列所需要的总时间间隔
-    private static float timeLenght;      //用于记录更新新的随机数组所重新计算的timeLimit的间隔
+    private static float timeLength;      //用于记录更新新的随机数组所重新计算的timeLimit的间隔
     private static float usedTime;        //用于统计已数过的时间
 
     private static int lv=1;
@@ -34,7 +34,7 @@ public class MapGuide : MonoBehaviour
         step.y = PlayerPrefs.GetFloat("Barri" + lv + "StepLimitY");
         normal = PlayerPrefs.GetInt("Barri" + lv + "Normal");
         urgent = PlayerPrefs.GetInt("Barri" + lv + "Urgent");
-        timeLenght = PlayerPrefs.GetFloat("Barri" + lv + "timeLenght");
+        timeLength = PlayerPrefs.GetFloat("Barri" + lv + "timeLenght");
 
         // Score receives the full counts before receiveNextTask takes the first letter off them.
         Score.InitScore(lv, normal, urgent, normal + urgent);
@@ -91,8 +91,8 @@ public class MapGuide : MonoBehaviour
         nowPos = 0;     //指向序列开始位置
         producePath();	//随机生成序列   
         usedTime = 0;
-        // This replaces producePath's length*8. For example, timeLenght 6 with 4 turns gives 24 s.
-        timeLimit = timeLenght * correctDir.Length; 
+        // This replaces producePath's length*8. For example, timeLength 6 with 4 turns gives 24 s.
+        timeLimit = timeLength * correctDir.Length; 
 		return true;
     }
 
@@ -231,7 +231,7 @@ public class MapGuide : MonoBehaviour
 		return nowletter;
     }
     //用顺时针圆条来表示剩余时间
-    public static float getTimeBlankPersent()
+    public static float getTimeBlankPercent()
     {
         // For example, limit 24 with 6 s used gives 0.75.
         return ((timeLimit - usedTime) / timeLimit);

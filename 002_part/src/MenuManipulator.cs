@@ -27,7 +27,7 @@ public class MenuManipulator : MonoBehaviour {
 	public Transform helpPos;
 	private bool _showChartBoost;
 
-    private static bool IsAuntificated = false;
+    private static bool IsAuthenticated = false;
 
     // Use this for initialization
     void Start () 

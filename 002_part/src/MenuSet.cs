@@ -7,7 +7,7 @@ public class MenuSet : MonoBehaviour {
     public GUIStyle myStyle;//皮肤style
     bool bBack;//Back按钮状态
     Rect rectBack;//Back按钮位置
-	private float siderSensitiveValue = 5;
+	private float sliderSensitiveValue = 5;
 
 	// Use this for initialization
 	void Start () {
@@ -22,7 +22,7 @@ public class MenuSet : MonoBehaviour {
 		AudioListener.volume = PlayerPrefs.GetFloat ("volume", 0.5f);
 
 		//加载游戏灵敏度
-		siderSensitiveValue = PlayerPrefs.GetFloat ("Sensitive", 0);
+		sliderSensitiveValue = PlayerPrefs.GetFloat ("Sensitive", 0);
 	}
 
 	void Update () {
@@ -52,9 +52,9 @@ public class MenuSet : MonoBehaviour {
 			PlayerPrefs.Save();
 		}
 		// Sensitivity ranges from 0 to 10 and reads as 0 when no value has been saved.
-		siderSensitiveValue = GUI.HorizontalSlider (new Rect (Screen.width / 8, Screen.height / 3 + Screen.height/6 - Screen.width/10 + Screen.height/12 + Screen.height/10, Screen.width / 3 * 2, Screen.height/18), siderSensitiveValue, 0, 10);
-		if (PlayerPrefs.GetFloat ("Sensitive", 0) != siderSensitiveValue) {
-			PlayerPrefs.SetFloat ("Sensitive", siderSensitiveValue);
+		sliderSensitiveValue = GUI.HorizontalSlider (new Rect (Screen.width / 8, Screen.height / 3 + Screen.height/6 - Screen.width/10 + Screen.height/12 + Screen.height/10, Screen.width / 3 * 2, Screen.height/18), sliderSensitiveValue, 0, 10);
+		if (PlayerPrefs.GetFloat ("Sensitive", 0) != sliderSensitiveValue) {
+			PlayerPrefs.SetFloat ("Sensitive", sliderSensitiveValue);
 			PlayerPrefs.Save();
 		}
 		// bBack latches, so the click sound plays once. Update then moves the button rect and

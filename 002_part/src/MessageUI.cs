@@ -6,7 +6,7 @@ using UnityEngine;
 /// </summary>
 public class MessageUI : MonoBehaviour
 {
-    private float width,heigh;
+    private float width,height;
     /// <summary>
     /// 0 is timeout, 1 is letter destroyed, 2 is letter achieved, and -1 means nothing is pending.
     /// Update reads it and resets it each frame.
@@ -31,9 +31,9 @@ public class MessageUI : MonoBehaviour
     {
 
         width = Screen.width;
-        heigh = Screen.height;
+        height = Screen.height;
         playIndex = -1;
-        rcLetterDestroy = new Rect(- width*0.4f , heigh * 0.4f, width * 0.4f,width*0.08f);
+        rcLetterDestroy = new Rect(- width*0.4f , height * 0.4f, width * 0.4f,width*0.08f);
         isPlayLetterDestroy = 0;
         // At 0.8 screen widths per second, moving from -0.4w to the 0.3w stop takes about 0.875 s.
         speedLetterDestroy = width * 0.8f;

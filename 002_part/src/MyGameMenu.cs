@@ -226,7 +226,7 @@ public class MyGameMenu : MonoBehaviour {
     }
     #region google
     //google play service
-    private static bool IsAuntificated = false;
+    private static bool IsAuthenticated = false;
 
     /// <summary>
     /// Quit is called before the yield. In the editor Application.Quit does nothing.

@@ -14,7 +14,7 @@ public class PauseUI : MonoBehaviour
     private Rect rcExit;
     private Rect rcThoat;
     private float width;
-    private float heigh;
+    private float height;
     private bool isShow;
     public Texture thoat;
     /// <summary>
@@ -22,9 +22,9 @@ public class PauseUI : MonoBehaviour
     /// </summary>
     int _hideAdd;
 
-    private string InterstitialUnityId = "YOUR_INTERSTITIAL_UNIT_ID";
+    private string InterstitialUnitId = "YOUR_INTERSTITIAL_UNIT_ID";
 
-    private string BannersUnityId = "YOUR_BANNER_UNIT_ID";
+    private string BannersUnitId = "YOUR_BANNER_UNIT_ID";
 
     public GADBannerSize size = GADBannerSize.SMART_BANNER;
     public TextAnchor anchor = TextAnchor.LowerCenter;
@@ -37,15 +37,15 @@ public class PauseUI : MonoBehaviour
         // Prepare AndroidAdMob API
         if (SA_Singleton<AndroidAdMobController>.instance.IsInited)
         {
-            if (!SA_Singleton<AndroidAdMobController>.instance.InterstisialUnitId.Equals(InterstitialUnityId))
+            if (!SA_Singleton<AndroidAdMobController>.instance.InterstisialUnitId.Equals(InterstitialUnitId))
             {
-                SA_Singleton<AndroidAdMobController>.instance.SetInterstisialsUnitID(InterstitialUnityId);
+                SA_Singleton<AndroidAdMobController>.instance.SetInterstisialsUnitID(InterstitialUnitId);
             }
 
         }
         else
         {
-            SA_Singleton<AndroidAdMobController>.instance.Init(InterstitialUnityId);
+            SA_Singleton<AndroidAdMobController>.instance.Init(InterstitialUnitId);
         }
 
 
@@ -54,14 +54,14 @@ public class PauseUI : MonoBehaviour
 
         if (SA_Singleton<AndroidAdMobController>.instance.IsInited)
         {
-            if (!SA_Singleton<AndroidAdMobController>.instance.BannersUunitId.Equals(BannersUnityId))
+            if (!SA_Singleton<AndroidAdMobController>.instance.BannersUunitId.Equals(BannersUnitId))
             {
-                SA_Singleton<AndroidAdMobController>.instance.SetBannersUnitID(BannersUnityId);
+                SA_Singleton<AndroidAdMobController>.instance.SetBannersUnitID(BannersUnitId);
             }
         }
         else
         {
-            SA_Singleton<AndroidAdMobController>.instance.Init(BannersUnityId);
+            SA_Singleton<AndroidAdMobController>.instance.Init(BannersUnitId);
         }
     }
 
@@ -85,7 +85,7 @@ public class PauseUI : MonoBehaviour
     /// Static, so banners outlive scene loads and are reused. The dictionary is shared by all
     /// PauseUI instances and is separate from the other screens' dictionaries.
     /// </summary>
-    static Dictionary<string, GoogleMobileAdBanner> _registerdBanners = null;
+    static Dictionary<string, GoogleMobileAdBanner> _registeredBanners = null;
    
     
     public void ShowBannerSmall()
@@ -93,14 +93,14 @@ public class PauseUI : MonoBehaviour
 
         GoogleMobileAdBanner banner;
 
-        if (registerdBanners.ContainsKey(sceneBannerId))
+        if (registeredBanners.ContainsKey(sceneBannerId))
         {
-            banner = registerdBanners[sceneBannerId];
+            banner = registeredBanners[sceneBannerId];
 
         }
         else {
             banner = SA_Singleton<AndroidAdMobController>.instance.CreateAdBanner(anchor, size);
-            registerdBanners.Add(sceneBannerId, banner);
+            registeredBanners.Add(sceneBannerId, banner);
         }
 
 
@@ -116,9 +116,9 @@ public class PauseUI : MonoBehaviour
     public void HideBannerSmall()
     {
 
-        if (registerdBanners.ContainsKey(sceneBannerId))
+        if (registeredBanners.ContainsKey(sceneBannerId))
         {
-            GoogleMobileAdBanner banner = registerdBanners[sceneBannerId];
+            GoogleMobileAdBanner banner = registeredBanners[sceneBannerId];
 
             if (banner.IsLoaded)
             {
@@ -136,16 +136,16 @@ public class PauseUI : MonoBehaviour
 
     }
 
-    public static Dictionary<string, GoogleMobileAdBanner> registerdBanners
+    public static Dictionary<string, GoogleMobileAdBanner> registeredBanners
     {
         get
         {
-            if (_registerdBanners == null)
+            if (_registeredBanners == null)
             {
-                _registerdBanners = new Dictionary<string, GoogleMobileAdBanner>();
+                _registeredBanners = new Dictionary<string, GoogleMobileAdBanner>();
             }
 
-            return _registerdBanners;
+            return _registeredBanners;
         }
     }
 
@@ -158,10 +158,10 @@ public class PauseUI : MonoBehaviour
     {
         isShow = false;
         width = Screen.width;
-        heigh = Screen.height;
-        rcStart = new Rect(width * 0.2f, heigh * 0.5f, width * 0.2f, width*0.2f);
-        rcExit = new Rect(width * 0.6f, heigh * 0.5f, width * 0.2f, width * 0.2f);
-        rcThoat = new Rect(width * 0.4f, heigh * 0.6f, width * 0.2f, width * 0.2f);
+        height = Screen.height;
+        rcStart = new Rect(width * 0.2f, height * 0.5f, width * 0.2f, width*0.2f);
+        rcExit = new Rect(width * 0.6f, height * 0.5f, width * 0.2f, width * 0.2f);
+        rcThoat = new Rect(width * 0.4f, height * 0.6f, width * 0.2f, width * 0.2f);
         pauseStyle = new GUIStyle();
     }
 

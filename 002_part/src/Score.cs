@@ -66,10 +66,10 @@ public class Score : MonoBehaviour
         // For example, with 4 normal and 1 urgent letter all finished, 100 coins and timeCount
         // 100, the sum is 700 + 9000 + 4000 over 6000 + 3000 + 7500. That gives 13700 / 16500 ≈
         // 0.83, so the rating is 4.
-        float  taskSocre = finishNormalNum * 1500 + finishUrgentNum *3000 - cancelNum * 400;
+        float  taskScore = finishNormalNum * 1500 + finishUrgentNum *3000 - cancelNum * 400;
         float  timeScore = (timeCount*0.48f)/12 *1000;
         float all = normalNum*1500 + urgentNum*3000 + taskCount*1500;
-        float score = (coinScore + taskSocre + timeScore)/all;
+        float score = (coinScore + taskScore + timeScore)/all;
 
         // The rating runs from 1 (best) to 7.
         if(score > 0.98f)

@@ -46,15 +46,15 @@ public class SelectBarriUI : MonoBehaviour
 
     int _hideAdd;
 
-    private string InterstitialUnityId = "YOUR_INTERSTITIAL_UNIT_ID";
+    private string InterstitialUnitId = "YOUR_INTERSTITIAL_UNIT_ID";
 
-    private string BannersUnityId = "YOUR_BANNER_UNIT_ID";
+    private string BannersUnitId = "YOUR_BANNER_UNIT_ID";
 
 
     public GADBannerSize size = GADBannerSize.SMART_BANNER;
     public TextAnchor anchor = TextAnchor.LowerCenter;
 
-    static Dictionary<string, GoogleMobileAdBanner> _registerdBanners = null;
+    static Dictionary<string, GoogleMobileAdBanner> _registeredBanners = null;
     void Awake()
     {
         CheckHideAdd();
@@ -62,15 +62,15 @@ public class SelectBarriUI : MonoBehaviour
         // Prepare AndroidAdMob API
         if (SA_Singleton<AndroidAdMobController>.instance.IsInited)
         {
-            if (!SA_Singleton<AndroidAdMobController>.instance.InterstisialUnitId.Equals(InterstitialUnityId))
+            if (!SA_Singleton<AndroidAdMobController>.instance.InterstisialUnitId.Equals(InterstitialUnitId))
             {
-                SA_Singleton<AndroidAdMobController>.instance.SetInterstisialsUnitID(InterstitialUnityId);
+                SA_Singleton<AndroidAdMobController>.instance.SetInterstisialsUnitID(InterstitialUnitId);
             }
 
         }
         else
         {
-            SA_Singleton<AndroidAdMobController>.instance.Init(InterstitialUnityId);
+            SA_Singleton<AndroidAdMobController>.instance.Init(InterstitialUnitId);
         }
 
 
@@ -79,14 +79,14 @@ public class SelectBarriUI : MonoBehaviour
 
         if (SA_Singleton<AndroidAdMobController>.instance.IsInited)
         {
-            if (!SA_Singleton<AndroidAdMobController>.instance.BannersUunitId.Equals(BannersUnityId))
+            if (!SA_Singleton<AndroidAdMobController>.instance.BannersUunitId.Equals(BannersUnitId))
             {
-                SA_Singleton<AndroidAdMobController>.instance.SetBannersUnitID(BannersUnityId);
+                SA_Singleton<AndroidAdMobController>.instance.SetBannersUnitID(BannersUnitId);
             }
         }
         else
         {
-            SA_Singleton<AndroidAdMobController>.instance.Init(BannersUnityId);
+            SA_Singleton<AndroidAdMobController>.instance.Init(BannersUnitId);
         }
     }
 
@@ -107,14 +107,14 @@ public class SelectBarriUI : MonoBehaviour
 
         GoogleMobileAdBanner banner;
 
-        if (registerdBanners.ContainsKey(sceneBannerId))
+        if (registeredBanners.ContainsKey(sceneBannerId))
         {
-            banner = registerdBanners[sceneBannerId];
+            banner = registeredBanners[sceneBannerId];
 
         }
         else {
             banner = SA_Singleton<AndroidAdMobController>.instance.CreateAdBanner(anchor, size);
-            registerdBanners.Add(sceneBannerId, banner);
+            registeredBanners.Add(sceneBannerId, banner);
         }
 
 
@@ -129,9 +129,9 @@ public class SelectBarriUI : MonoBehaviour
     public void HideBannerSmall()
     {
 
-        if (registerdBanners.ContainsKey(sceneBannerId))
+        if (registeredBanners.ContainsKey(sceneBannerId))
         {
-            GoogleMobileAdBanner banner = registerdBanners[sceneBannerId];
+            GoogleMobileAdBanner banner = registeredBanners[sceneBannerId];
 
             if (banner.IsLoaded)
             {
@@ -148,16 +148,16 @@ public class SelectBarriUI : MonoBehaviour
 
     }
 
-    public static Dictionary<string, GoogleMobileAdBanner> registerdBanners
+    public static Dictionary<string, GoogleMobileAdBanner> registeredBanners
     {
         get
         {
-            if (_registerdBanners == null)
+            if (_registeredBanners == null)
             {
-                _registerdBanners = new Dictionary<string, GoogleMobileAdBanner>();
+                _registeredBanners = new Dictionary<string, GoogleMobileAdBanner>();
             }
 
-            return _registerdBanners;
+            return _registeredBanners;
         }
     }
 

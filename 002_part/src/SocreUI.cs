@@ -6,7 +6,7 @@ using UnityEngine;
 /// </summary>
 public class SocreUI : MonoBehaviour
 {   const string LEADERBOARD_ID = "YOUR_LEADERBOARD_ID";
-    private int width, heigh;
+    private int width, height;
     public GUISkin skin;
     public Texture2D Background;
     private Rect rcbg;
@@ -38,9 +38,9 @@ public class SocreUI : MonoBehaviour
 
     int _hideAdd;
 
-    private string InterstitialUnityId = "YOUR_INTERSTITIAL_UNIT_ID";
+    private string InterstitialUnitId = "YOUR_INTERSTITIAL_UNIT_ID";
 
-    private string BannersUnityId = "YOUR_BANNER_UNIT_ID";
+    private string BannersUnitId = "YOUR_BANNER_UNIT_ID";
 
     /// <summary>
     /// An icon drops from the top edge to its row while a marker slides in from the right. Once
@@ -136,7 +136,7 @@ public class SocreUI : MonoBehaviour
 
         }
 
-        public bool getFinishi()
+        public bool getFinish()
         {
             return finish;
         }
@@ -149,15 +149,15 @@ public class SocreUI : MonoBehaviour
         // Prepare AndroidAdMob API
         if (SA_Singleton<AndroidAdMobController>.instance.IsInited)
         {
-            if (!SA_Singleton<AndroidAdMobController>.instance.InterstisialUnitId.Equals(InterstitialUnityId))
+            if (!SA_Singleton<AndroidAdMobController>.instance.InterstisialUnitId.Equals(InterstitialUnitId))
             {
-                SA_Singleton<AndroidAdMobController>.instance.SetInterstisialsUnitID(InterstitialUnityId);
+                SA_Singleton<AndroidAdMobController>.instance.SetInterstisialsUnitID(InterstitialUnitId);
             }
 
         }
         else
         {
-            SA_Singleton<AndroidAdMobController>.instance.Init(InterstitialUnityId);
+            SA_Singleton<AndroidAdMobController>.instance.Init(InterstitialUnitId);
         }
 
 
@@ -166,14 +166,14 @@ public class SocreUI : MonoBehaviour
 
         if (SA_Singleton<AndroidAdMobController>.instance.IsInited)
         {
-            if (!SA_Singleton<AndroidAdMobController>.instance.BannersUunitId.Equals(BannersUnityId))
+            if (!SA_Singleton<AndroidAdMobController>.instance.BannersUunitId.Equals(BannersUnitId))
             {
-                SA_Singleton<AndroidAdMobController>.instance.SetBannersUnitID(BannersUnityId);
+                SA_Singleton<AndroidAdMobController>.instance.SetBannersUnitID(BannersUnitId);
             }
         }
         else
         {
-            SA_Singleton<AndroidAdMobController>.instance.Init(BannersUnityId);
+            SA_Singleton<AndroidAdMobController>.instance.Init(BannersUnitId);
         }
     }
     public void ShowBanner()
@@ -191,20 +191,20 @@ public class SocreUI : MonoBehaviour
 
     public GADBannerSize size = GADBannerSize.SMART_BANNER;
     public TextAnchor anchor = TextAnchor.LowerCenter;
-    static Dictionary<string, GoogleMobileAdBanner> _registerdBanners = null;
+    static Dictionary<string, GoogleMobileAdBanner> _registeredBanners = null;
     public void ShowBannerSmall()
     {
 
         GoogleMobileAdBanner banner;
 
-        if (registerdBanners.ContainsKey(sceneBannerId))
+        if (registeredBanners.ContainsKey(sceneBannerId))
         {
-            banner = registerdBanners[sceneBannerId];
+            banner = registeredBanners[sceneBannerId];
 
         }
         else {
             banner = SA_Singleton<AndroidAdMobController>.instance.CreateAdBanner(anchor, size);
-            registerdBanners.Add(sceneBannerId, banner);
+            registeredBanners.Add(sceneBannerId, banner);
         }
 
 
@@ -219,9 +219,9 @@ public class SocreUI : MonoBehaviour
     public void HideBannerSmall()
     {
 
-        if (registerdBanners.ContainsKey(sceneBannerId))
+        if (registeredBanners.ContainsKey(sceneBannerId))
         {
-            GoogleMobileAdBanner banner = registerdBanners[sceneBannerId];
+            GoogleMobileAdBanner banner = registeredBanners[sceneBannerId];
 
             if (banner.IsLoaded)
             {
@@ -238,16 +238,16 @@ public class SocreUI : MonoBehaviour
 
     }
 
-    public static Dictionary<string, GoogleMobileAdBanner> registerdBanners
+    public static Dictionary<string, GoogleMobileAdBanner> registeredBanners
     {
         get
         {
-            if (_registerdBanners == null)
+            if (_registeredBanners == null)
             {
-                _registerdBanners = new Dictionary<string, GoogleMobileAdBanner>();
+                _registeredBanners = new Dictionary<string, GoogleMobileAdBanner>();
             }
 
-            return _registerdBanners;
+            return _registeredBanners;
         }
     }
 
@@ -266,10 +266,10 @@ public class SocreUI : MonoBehaviour
         
         print("Chet");
         width = Screen.width;
-        heigh = Screen.height;
+        height = Screen.height;
         // The tally labels use this size through the skin set in OnGUI.
         skin.label.fontSize = (int)(width * 0.1f);
-        rcbg = new Rect(0, 0, width, heigh);
+        rcbg = new Rect(0, 0, width, height);
 
 
         // Each time this scene starts, Score.coinNum is added to the stored total. The summed
@@ -280,28 +280,28 @@ public class SocreUI : MonoBehaviour
         SA_Singleton<GooglePlayManager>.instance.submitScoreById(LEADERBOARD_ID, score);
         // Arguments are target, label rect, icon start on the top edge, marker start at the right
         // edge, icon end, and marker end.
-        coinAnim = new ScoreAnimation(coin, chen, Score.coinNum, new Rect(width * 0.37f, heigh * 0.15f, width * 0.3f, width * 0.1f), new Rect(width * 0.17f, 0, width * 0.1f, width * 0.1f),
-                                        new Rect(width, heigh * 0.17f, width * 0.05f, width * 0.05f), new Vector2(width * 0.17f, heigh * 0.15f), new Vector2(width * 0.3f, heigh * 0.15f));
-        normalLetterAnim = new ScoreAnimation(normal, chen, Score.finishNormalNum, new Rect(width * 0.37f, heigh * 0.3f, width * 0.2f, width * 0.1f), new Rect(width * 0.12f, 0, width * 0.15f, width * 0.1f),
-                                        new Rect(width, heigh * 0.32f, width * 0.05f, width * 0.05f), new Vector2(width * 0.12f, heigh * 0.3f), new Vector2(width * 0.3f, heigh * 0.3f));
+        coinAnim = new ScoreAnimation(coin, chen, Score.coinNum, new Rect(width * 0.37f, height * 0.15f, width * 0.3f, width * 0.1f), new Rect(width * 0.17f, 0, width * 0.1f, width * 0.1f),
+                                        new Rect(width, height * 0.17f, width * 0.05f, width * 0.05f), new Vector2(width * 0.17f, height * 0.15f), new Vector2(width * 0.3f, height * 0.15f));
+        normalLetterAnim = new ScoreAnimation(normal, chen, Score.finishNormalNum, new Rect(width * 0.37f, height * 0.3f, width * 0.2f, width * 0.1f), new Rect(width * 0.12f, 0, width * 0.15f, width * 0.1f),
+                                        new Rect(width, height * 0.32f, width * 0.05f, width * 0.05f), new Vector2(width * 0.12f, height * 0.3f), new Vector2(width * 0.3f, height * 0.3f));
         // Failed counts are totals minus finished ones.
-        failNormalLetterAnim = new ScoreAnimation(failNormal, chen, Score.normalNum - Score.finishNormalNum, new Rect(width * 0.75f, heigh * 0.3f, width * 0.2f, width * 0.1f), new Rect(width * 0.5f, 0, width * 0.15f, width * 0.1f),
-                                        new Rect(width, heigh * 0.32f, width * 0.05f, width * 0.05f), new Vector2(width * 0.5f, heigh * 0.3f), new Vector2(width * 0.68f, heigh * 0.3f));
-        urgentLetterAnim = new ScoreAnimation(urgent, chen, Score.finishUrgentNum, new Rect(width * 0.37f, heigh * 0.45f, width * 0.2f, width * 0.1f), new Rect(width * 0.12f, 0, width * 0.15f, width * 0.1f),
-                                        new Rect(width, heigh * 0.47f, width * 0.05f, width * 0.05f), new Vector2(width * 0.12f, heigh * 0.45f), new Vector2(width * 0.3f, heigh * 0.45f));
-        FailUrgentLetterAnim = new ScoreAnimation(failUrgent, chen, Score.urgentNum - Score.finishUrgentNum, new Rect(width * 0.75f, heigh * 0.45f, width * 0.2f, width * 0.1f), new Rect(width * 0.5f, 0, width * 0.15f, width * 0.1f),
-                                        new Rect(width, heigh * 0.47f, width * 0.05f, width * 0.05f), new Vector2(width * 0.5f, heigh * 0.45f), new Vector2(width * 0.68f, heigh * 0.45f));
+        failNormalLetterAnim = new ScoreAnimation(failNormal, chen, Score.normalNum - Score.finishNormalNum, new Rect(width * 0.75f, height * 0.3f, width * 0.2f, width * 0.1f), new Rect(width * 0.5f, 0, width * 0.15f, width * 0.1f),
+                                        new Rect(width, height * 0.32f, width * 0.05f, width * 0.05f), new Vector2(width * 0.5f, height * 0.3f), new Vector2(width * 0.68f, height * 0.3f));
+        urgentLetterAnim = new ScoreAnimation(urgent, chen, Score.finishUrgentNum, new Rect(width * 0.37f, height * 0.45f, width * 0.2f, width * 0.1f), new Rect(width * 0.12f, 0, width * 0.15f, width * 0.1f),
+                                        new Rect(width, height * 0.47f, width * 0.05f, width * 0.05f), new Vector2(width * 0.12f, height * 0.45f), new Vector2(width * 0.3f, height * 0.45f));
+        FailUrgentLetterAnim = new ScoreAnimation(failUrgent, chen, Score.urgentNum - Score.finishUrgentNum, new Rect(width * 0.75f, height * 0.45f, width * 0.2f, width * 0.1f), new Rect(width * 0.5f, 0, width * 0.15f, width * 0.1f),
+                                        new Rect(width, height * 0.47f, width * 0.05f, width * 0.05f), new Vector2(width * 0.5f, height * 0.45f), new Vector2(width * 0.68f, height * 0.45f));
 
         // timeCount is truncated to an int for the tally.
-        TimeBlankAnim = new ScoreAnimation(timeCount, chen, (int)Score.timeCount, new Rect(width * 0.6f, heigh * 0.6f, width * 0.4f, width * 0.1f), new Rect(width * 0.15f, 0, width * 0.32f, width * 0.08f),
-                                       new Rect(width, heigh * 0.62f, width * 0.05f, width * 0.05f), new Vector2(width * 0.15f, heigh * 0.61f), new Vector2(width * 0.51f, heigh * 0.62f));
+        TimeBlankAnim = new ScoreAnimation(timeCount, chen, (int)Score.timeCount, new Rect(width * 0.6f, height * 0.6f, width * 0.4f, width * 0.1f), new Rect(width * 0.15f, 0, width * 0.32f, width * 0.08f),
+                                       new Rect(width, height * 0.62f, width * 0.05f, width * 0.05f), new Vector2(width * 0.15f, height * 0.61f), new Vector2(width * 0.51f, height * 0.62f));
 
 
         showLevel = false;
-        rcLevel = new Rect(width*0.55f, heigh*0.7f, width*0.3f, width*0.3f);
+        rcLevel = new Rect(width*0.55f, height*0.7f, width*0.3f, width*0.3f);
 
 
-        rcBack = new Rect(width*0.1f, heigh*0.8f, width*0.15f, width*0.15f);
+        rcBack = new Rect(width*0.1f, height*0.8f, width*0.15f, width*0.15f);
         back = skin.GetStyle("QuitButton");
         
 
@@ -322,8 +322,8 @@ public class SocreUI : MonoBehaviour
         TimeBlankAnim.DrawGui();
 
         // The showLevel guard makes the sound play only once.
-        if(!showLevel && coinAnim.getFinishi() && normalLetterAnim.getFinishi() && failNormalLetterAnim.getFinishi() && urgentLetterAnim.getFinishi()
-            && FailUrgentLetterAnim.getFinishi() && TimeBlankAnim.getFinishi())
+        if(!showLevel && coinAnim.getFinish() && normalLetterAnim.getFinish() && failNormalLetterAnim.getFinish() && urgentLetterAnim.getFinish()
+            && FailUrgentLetterAnim.getFinish() && TimeBlankAnim.getFinish())
         {
             showLevel = true;
             scoreSound.Play();

@@ -67,7 +67,7 @@ public class Tile
     }
 
     //产生草(substitute object)
-    void generatGrass(Transform ttrans)
+    void generateGrass(Transform ttrans)
     {
         // Grass has a 70% chance and appears only on pieces with items, 0.5 to 3 units to either
         // side along z.
@@ -103,7 +103,7 @@ public class Tile
         if (type == TileType.ROAD && RecordIndex == 1) return;
         //产生道具或障碍物
         int width = 4;//一边的长度
-        int coinCout = 0;//同种硬币个数
+        int coinCount = 0;//同种硬币个数
         int l = 0;//同个硬币横向坐标
         propNum = 0;//表示该段物件数
 
@@ -120,7 +120,7 @@ public class Tile
             // One draw covers everything: below coinChance gives a coin, then come the propChance
             // bands, then obstacleChance, and the rest is empty. With coinChance 0.3 and
             // propChance {0.1}, a draw of 0.35 leaves 0.05 and picks prop 0.
-            if (coinCout > 0 || MapCreate.coinChance > value)//一大段连续随机产生硬币 
+            if (coinCount > 0 || MapCreate.coinChance > value)//一大段连续随机产生硬币 
             {
                 //产生硬币
                 propANDobs[propNum].transform = (MonoBehaviour.Instantiate(MapCreate.emptyObject, transform.position, MapCreate.coin.transform.rotation) as GameObject).transform;
@@ -129,15 +129,15 @@ public class Tile
                 // For piece 7 (start 0.6, growth 0.32), w = -4 gives 0.6 and w = 3 gives 0.6 +
                 // 0.32 * 7 = 2.84.
                 propANDobs[propNum].transform.Translate(new Vector3(0, StartY + growth * (4 + w), 0), Space.World);
-                // A run reuses l for 1 + coinCout steps and is cut off at w = 3; it never spans
+                // A run reuses l for 1 + coinCount steps and is cut off at w = 3; it never spans
                 // two pieces.
-                if (coinCout > 0)
-                    coinCout--;
+                if (coinCount > 0)
+                    coinCount--;
                 else
                 {
                     // The cast truncates toward zero, so -1.7 becomes -1.
                     l = (int)UnityEngine.Random.Range(MapCreate.LRrange.x, MapCreate.LRrange.y);
-                    coinCout = (int)UnityEngine.Random.Range(MapCreate.coinCountRange.x, MapCreate.coinCountRange.y);
+                    coinCount = (int)UnityEngine.Random.Range(MapCreate.coinCountRange.x, MapCreate.coinCountRange.y);
                 }
                 propANDobs[propNum].transform.Translate(Vector3.forward * l, Space.World);
                 propANDobs[propNum].transform.parent = transform;//自动生成硬币与道片同步自动销毁
@@ -153,18 +153,18 @@ public class Tile
             {
                 value -= MapCreate.coinChance;
 
-                int M = choseProp(value);//随机是否是道具
-                if (M != -1)//产生道具
+                int propIndex = chooseProp(value);//随机是否是道具
+                if (propIndex != -1)//产生道具
                 {
                     //产生道具
 
 
-                    propANDobs[propNum].transform = (MonoBehaviour.Instantiate(MapCreate.emptyObject, transform.position, MapCreate.prop[M].transform.rotation) as GameObject).transform;
+                    propANDobs[propNum].transform = (MonoBehaviour.Instantiate(MapCreate.emptyObject, transform.position, MapCreate.prop[propIndex].transform.rotation) as GameObject).transform;
 
                     propANDobs[propNum].transform.Translate(Vector3.right * w, Space.World);
                     propANDobs[propNum].transform.Translate(new Vector3(0, StartY + growth * (4 + w), 0), Space.World);
 
-                    propANDobs[propNum].recordIndex = M;
+                    propANDobs[propNum].recordIndex = propIndex;
                     propANDobs[propNum].type = ITEMTYPE.PROP;
                     propANDobs[propNum].transform.parent = transform;
 
@@ -178,20 +178,20 @@ public class Tile
                     for (int i = 0; i < MapCreate.propChance.Length; i++)
                         value -= MapCreate.propChance[i];
 
-                    int l2 = choseObstacle(value);//随机是否是障碍物
-                    if (l2 != -1)//产生障碍物
+                    int obstacleIndex = chooseObstacle(value);//随机是否是障碍物
+                    if (obstacleIndex != -1)//产生障碍物
                     {
                         //产生障碍物
 
 
-                        propANDobs[propNum].transform = (MonoBehaviour.Instantiate(MapCreate.emptyObject, transform.position, MapCreate.obstacle[l2].transform.rotation) as GameObject).transform;
+                        propANDobs[propNum].transform = (MonoBehaviour.Instantiate(MapCreate.emptyObject, transform.position, MapCreate.obstacle[obstacleIndex].transform.rotation) as GameObject).transform;
 
                         propANDobs[propNum].transform.Translate(Vector3.right * w, Space.World);
                         propANDobs[propNum].transform.Translate(new Vector3(0, StartY + growth * (4 + w), 0), Space.World);
                         // Obstacles spread half a unit wider on each side than coin offsets.
                         propANDobs[propNum].transform.Translate(Vector3.forward * UnityEngine.Random.Range(MapCreate.LRrange.x - 0.5f, MapCreate.LRrange.y + 0.5f), Space.World);
 
-                        propANDobs[propNum].recordIndex = l2;
+                        propANDobs[propNum].recordIndex = obstacleIndex;
                         propANDobs[propNum].type = ITEMTYPE.OBSTACLE;
                         propANDobs[propNum].transform.parent = transform;
 
@@ -203,7 +203,7 @@ public class Tile
     }
 
     //选择障碍物的种类
-    int choseObstacle(float random)
+    int chooseObstacle(float random)
     {
         // With obstacleChance {0.1, 0.2}, a value of 0.25 returns 1 and 0.35 returns -1.
         for (int i = 0; i < MapCreate.obstacleChance.Length; i++)
@@ -216,7 +216,7 @@ public class Tile
         return -1;
     }
     //选择道具的种类
-    int choseProp(float random)
+    int chooseProp(float random)
     {
 
         for (int i = 0; i < MapCreate.propChance.Length; i++)

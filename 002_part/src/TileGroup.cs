@@ -204,7 +204,7 @@ public class TileGroup
         return 0;
     }
     /*======================*/
-    void produceRoadTile(Tile[] some, int p, Vector3 pos)//第pos个位置随机产生一个道路tile
+    void produceRoadTile(Tile[] tiles, int p, Vector3 pos)//第pos个位置随机产生一个道路tile
     {
         // Started bridges and ramps always finish within one arm, so no sequence carries over into
         // the next.
@@ -212,11 +212,11 @@ public class TileGroup
 
         for (int i = 0; i < p; i++)
         {
-            if (some == left)
+            if (tiles == left)
             {
                 pos.z += tileLen;
             }
-            else if (some == right)
+            else if (tiles == right)
             {
                 pos.z -= tileLen;
             }
@@ -229,23 +229,23 @@ public class TileGroup
 
             // This is only a placeholder; Tile.Show swaps in the real model when the player comes
             // near.
-            some[i].transform = (MonoBehaviour.Instantiate(MapCreate.emptyObject, pos, MapCreate.road[RecordIndex].transform.rotation) as GameObject).transform;
+            tiles[i].transform = (MonoBehaviour.Instantiate(MapCreate.emptyObject, pos, MapCreate.road[RecordIndex].transform.rotation) as GameObject).transform;
 
-            some[i].show = false;
-            some[i].RecordIndex = RecordIndex;
-            some[i].type = TileType.ROAD;
+            tiles[i].show = false;
+            tiles[i].RecordIndex = RecordIndex;
+            tiles[i].type = TileType.ROAD;
             // Items are placed on world axes before the turn below, so they rotate with the tile
             // onto the arm.
-            some[i].createPropOrObstacle();
+            tiles[i].createPropOrObstacle();
 
-            if (some == right)
+            if (tiles == right)
             {
-                some[i].transform.Rotate(new Vector3(0f, 90f, 0f));
+                tiles[i].transform.Rotate(new Vector3(0f, 90f, 0f));
             }
-            else if (some == left)
-                some[i].transform.Rotate(new Vector3(0f, -90f, 0f));
+            else if (tiles == left)
+                tiles[i].transform.Rotate(new Vector3(0f, -90f, 0f));
 
-            some[i].transform.parent = parent.transform;
+            tiles[i].transform.parent = parent.transform;
         }
     }
 
@@ -268,31 +268,31 @@ public class TileGroup
 
     }
 
-    public void UpdateShow(Tile[] some, int tlen, Vector3 playerPos)
+    public void UpdateShow(Tile[] tiles, int tlen, Vector3 playerPos)
     {
         int i = 0;
         float temp = 0;
 
         for (i = 0; i < tlen; i++)
         {
-            if (some[i].type == TileType.EMPTY) continue;//???出现未初始化的空tile
+            if (tiles[i].type == TileType.EMPTY) continue;//???出现未初始化的空tile
 
-            temp = CaculDistance(playerPos, some[i].transform.position);
+            temp = CalcDistance(playerPos, tiles[i].transform.position);
 
             // Tiles are shown within 40 units and destroyed beyond 50; the gap stops flicker at
             // the edge. A destroyed tile turns EMPTY and is never shown again.
-            if (some[i].show == false && temp <= 1600)//显示道片40^2
+            if (tiles[i].show == false && temp <= 1600)//显示道片40^2
             {
-                some[i].Show();
+                tiles[i].Show();
                 // Show leaves the new piece at the scene root; reparenting keeps it moving with
                 // Move.
-                some[i].transform.parent = parent.transform;
+                tiles[i].transform.parent = parent.transform;
             }
-            else if (some[i].show == true && temp > 2500)//销毁道片50^2
+            else if (tiles[i].show == true && temp > 2500)//销毁道片50^2
             {
-                MonoBehaviour.Destroy(some[i].transform.gameObject);
-                some[i].type = TileType.EMPTY;
-                some[i].propNum = 0;
+                MonoBehaviour.Destroy(tiles[i].transform.gameObject);
+                tiles[i].type = TileType.EMPTY;
+                tiles[i].propNum = 0;
             }
             else
             {
@@ -303,7 +303,7 @@ public class TileGroup
 
 
     //求到达目的地的大概距离(无开方者)
-    float CaculDistance(Vector3 pos1, Vector3 pos2)
+    float CalcDistance(Vector3 pos1, Vector3 pos2)
     {
         // Height is ignored and no square root is taken: dx 30 and dz 30 give 1800, outside the
         // 1600 show radius, even though each axis is under 40.
@@ -678,7 +678,7 @@ public class TileGroup
 
     //当前点坐标
     //参数：轴、玩家坐标、玩家当前方向
-    public bool isTurnPoint(char XorZ, Vector3 one, Vector3 dir)
+    public bool isTurnPoint(char XorZ, Vector3 playerPos, Vector3 dir)
     {
         // This is one-shot: turn is set in createPlatform and cleared the first time this returns
         // true.
@@ -690,11 +690,11 @@ public class TileGroup
         //特意来把玩家和终点的坐标相减，是为了把值变成负值，玩家一直朝正方向走，一直减不可能会变成负值，只有到达终点的时候才会是负值，就可以出来了
         if (dir.x == 1 || dir.z == 1)
         {
-            temp = one - back[backLen - 1].transform.position;//当前玩家坐标与最大坐标差值(前者比后者更大)
+            temp = playerPos - back[backLen - 1].transform.position;//当前玩家坐标与最大坐标差值(前者比后者更大)
         }
         else
         {
-            temp = back[backLen - 1].transform.position - one;//起点坐标与当前玩家坐标差值,到达终点为-2
+            temp = back[backLen - 1].transform.position - playerPos;//起点坐标与当前玩家坐标差值,到达终点为-2
         }
         // For tileLen 4, this fires from just under 1.5 before the turn's centre to 4 past it on
         // the given axis.
@@ -706,12 +706,12 @@ public class TileGroup
             turn = false;
         return b;
     }
-    public bool isReadyTrun(char XorZ, Vector3 one, Vector3 dir)
+    public bool isReadyTurn(char XorZ, Vector3 playerPos, Vector3 dir)
     {
         Vector3 temp;
         if (dir.x == 1 || dir.z == 1)
-            temp = one - back[backLen - 1].transform.position;
-        else temp = back[backLen - 1].transform.position - one;
+            temp = playerPos - back[backLen - 1].transform.position;
+        else temp = back[backLen - 1].transform.position - playerPos;
         // There is no lower bound, so this is true anywhere before the turn until 0.5 past its
         // centre.
         if (XorZ == 'x' && temp.x <= 0.5f)
