@@ -243,9 +243,8 @@ public class ChController : MonoBehaviour {
 	{
 		m_ctrl.height = m_fChHeight;
 		
-		float fCenterY = m_fChCenterY;
 		Vector3 center = m_ctrl.center;
-		center.y = fCenterY;
+		center.y = m_fChCenterY;
 		m_ctrl.center = center;
 		
 		m_bSliding = false;

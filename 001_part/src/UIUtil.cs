@@ -843,8 +843,6 @@ public class UIUtil
 	public static void DrawProgressBar(Texture2D _frame, Rect _frameRt, Texture2D _bar, float _percent)
 	{
 		Rect rc = _frameRt;
-		rc.width = _frameRt.width;
-		rc.height = _frameRt.height;
 		DrawTexAs4G(rc.x, rc.y, rc.width, rc.height, _frame, new Rect(0, 0, _frame.width, _frame.height));
 
 		// The negated test also turns NaN into 0.
